@@ -1,0 +1,7 @@
+namespace Tiled2Unity
+{
+    // Container for Tiled circle objects
+    public class CircleObject : TmxObject
+    {
+    }
+}
