@@ -14,7 +14,7 @@ public class PlayerClient : MonoBehaviour
 {
     public emailedit _emailedit;
     public editpasword _editpasword;
-    public FermaOnline _fermaOnline;
+    public ferma _fermaOnline;
 
     [Header("окно сообщений")]
     public GameObject mes;
@@ -644,9 +644,9 @@ public class PlayerClient : MonoBehaviour
                     break;
 
                 case "artifact_pvp":
-                    _boj._mob_id = m.GetInt(1);
-                    _boj._hp_mobS = m.GetInt(2);
-                    _boj._hpmax_mobS = m.GetInt(2);
+                    _boj.MobId = m.GetInt(1);
+                    _boj.MobHpCurrent = m.GetInt(2);
+                    _boj.MobHpMax = m.GetInt(2);
                     _objectPanel[10].SetActive(false);
                     _objectPanel[21].SetActive(true);
                     _objectPanel[22].SetActive(false);
@@ -654,8 +654,8 @@ public class PlayerClient : MonoBehaviour
                     break;
 
                 case "Artifact_pvp_1":
-                    _boj._hp_mobS = m.GetInt(0);
-                    _boj._hpmax_mobS = m.GetInt(1);
+                    _boj.MobHpCurrent = m.GetInt(0);
+                    _boj.MobHpMax = m.GetInt(1);
                     break;
 
                 case "Artifact_pvp_2":
@@ -665,7 +665,7 @@ public class PlayerClient : MonoBehaviour
 
                 case "Artifact_pvp_win":
                     _connect.Send("artifact_exp");
-                    _boj.win();
+                    _boj.OnBattleWon();
                     break;
 
                 case "Artifact_pvp_3":
@@ -805,6 +805,7 @@ public class PlayerClient : MonoBehaviour
                     break;
 
                 case "Login":
+                {
                     _connect.Send("online");
                     itime = false;
                     _objectPanel[10].SetActive(true);
@@ -924,6 +925,7 @@ public class PlayerClient : MonoBehaviour
                     _t7.GetComponent<RectTransform>().localPosition = new Vector3(0, 45f, 0);
                     _t.GetComponent<msg>()._pati = _t7;
                     break;
+                }
 
                 case "OldLogin":
                     UnityEngine.Debug.Log("2");

@@ -57,6 +57,11 @@ public class ferma : MonoBehaviour
     public List<GameObject> PourN = new List<GameObject>();
     public List<GameObject> PlantN = new List<GameObject>();
     public List<GameObject> Plant2N = new List<GameObject>();
+    // Ticker:
+    public Text Ticker;
+    public GameObject _Ticker;
+    public float TickerTimer;
+    public float TickerTimerDown;
 
 
     void Start()
@@ -218,6 +223,15 @@ public class ferma : MonoBehaviour
             Plant2TimerDown = 0;
             plantsStatusSlotTrue[0] = false;
             plantsSlotN[0].GetComponent<CanvasGroup>().alpha = 0;
+        }
+        if (TickerTimerDown > 0)
+        {
+            TickerTimerDown -= Time.deltaTime;
+        }
+        if (TickerTimerDown < 0)
+        {
+            _Ticker.SetActive(false);
+            TickerTimerDown = 0;
         }
         fermaSlotN[0].GetComponent<Image>().sprite = fermaSlotStatusImage[fermaSlotStatusN[0]];
         growthSlotN[0].GetComponent<Image>().sprite = growthStatusImage[growthStatusN[0]];

@@ -77,14 +77,14 @@ public class inventorye : MonoBehaviour
             id6.GetComponent<Animator>().enabled = false;
             id7.GetComponent<Animator>().enabled = false;
 
-            id0.GetComponent<pla>().mech = true;
-            id1.GetComponent<pla>().mech = true;
-            id2.GetComponent<pla>().mech = true;
-            id3.GetComponent<pla>().mech = true;
-            id4.GetComponent<pla>().mech = true;
-            id5.GetComponent<pla>().mech = true;
-            id6.GetComponent<pla>().mech = true;
-            id7.GetComponent<pla>().mech = true;
+            id0.GetComponent<PlayerAnimation>().mech = true;
+            id1.GetComponent<PlayerAnimation>().mech = true;
+            id2.GetComponent<PlayerAnimation>().mech = true;
+            id3.GetComponent<PlayerAnimation>().mech = true;
+            id4.GetComponent<PlayerAnimation>().mech = true;
+            id5.GetComponent<PlayerAnimation>().mech = true;
+            id6.GetComponent<PlayerAnimation>().mech = true;
+            id7.GetComponent<PlayerAnimation>().mech = true;
 
             id0.GetComponent<Animator>().enabled = true;
             id1.GetComponent<Animator>().enabled = true;
@@ -106,14 +106,14 @@ public class inventorye : MonoBehaviour
             id6.GetComponent<Animator>().enabled = false;
             id7.GetComponent<Animator>().enabled = false;
 
-            id0.GetComponent<pla>().mech = false;
-            id1.GetComponent<pla>().mech = false;
-            id2.GetComponent<pla>().mech = false;
-            id3.GetComponent<pla>().mech = false;
-            id4.GetComponent<pla>().mech = false;
-            id5.GetComponent<pla>().mech = false;
-            id6.GetComponent<pla>().mech = false;
-            id7.GetComponent<pla>().mech = false;
+            id0.GetComponent<PlayerAnimation>().mech = false;
+            id1.GetComponent<PlayerAnimation>().mech = false;
+            id2.GetComponent<PlayerAnimation>().mech = false;
+            id3.GetComponent<PlayerAnimation>().mech = false;
+            id4.GetComponent<PlayerAnimation>().mech = false;
+            id5.GetComponent<PlayerAnimation>().mech = false;
+            id6.GetComponent<PlayerAnimation>().mech = false;
+            id7.GetComponent<PlayerAnimation>().mech = false;
 
 
             id0.GetComponent<Animator>().enabled = true;

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class group : MonoBehaviour
+{
+    public string nik;
+    public string groupname;
+}
