@@ -61,7 +61,12 @@ public class Game
             case "click":
                 int dot = rest.LastIndexOf('.');
                 object owner = Resolve(rest.Substring(0, dot));
-                try { World.Call(owner, rest.Substring(dot + 1), true); }
+                Button button = Step(owner, rest.Substring(dot + 1)) is object o ? o as Button ?? (o as GameObject)?.GetComponent<Button>() : null;
+                try
+                {
+                    if (button != null) button.onClick.Invoke();
+                    else World.Call(owner, rest.Substring(dot + 1), true);
+                }
                 catch (Exception e) { UnityEngine.Debug.LogException(e); }
                 return null;
             case "wait": Wait(double.Parse(rest, CultureInfo.InvariantCulture)); return null;

@@ -27,8 +27,12 @@ public static class Program
         {
             if (lines.TryTake(out string line))
             {
-                string shown = game.Do(line);
-                if (shown != null) Console.WriteLine(shown);
+                try
+                {
+                    string shown = game.Do(line);
+                    if (shown != null) Console.WriteLine(shown);
+                }
+                catch (Exception e) { Console.WriteLine(line + ": " + e.Message); }
             }
             else if (lines.IsCompleted) World.Quit();
             else game.Frame();

@@ -130,7 +130,7 @@ public class SceneBuilder
         create._id1_ItemListText.AddRange(new[] { "Мужской", "Женский" });
         create._id2_ItemListText.AddRange(new[] { "Прическа 1", "Прическа 2", "Прическа 3" });
         create._id3_ItemListText.AddRange(new[] { "Одежда 1", "Одежда 2" });
-        sel._nik = new string[3];
+        sel._nik = new[] { string.Empty, string.Empty, string.Empty };
         sel.floor = new int[3];
         sel.hairstyle = new int[3];
         sel.clothing = new int[3];
@@ -237,6 +237,7 @@ public class SceneBuilder
         g.AddComponent<BoxCollider2D>();
         PlayerController p = g.AddComponent<PlayerController>();
         g.AddComponent<tauch>();
+        p.IsMain = true;
         p.moveSpeed = 3f;
         p.NIK = new GameObject("NIK").AddComponent<TextMesh>();
         p.NIK.transform.SetParent(g.transform, false);

@@ -252,8 +252,8 @@ public class Clients : MonoBehaviour
 			string _move_yAxis_r;
 			
 			
-			// When both sides are android, the numbers are parsed as they arrive.
-			if(_AndroidIsWindows == s[2] && _AndroidIsWindows == "android"){
+			// When both sides are on the same platform, the numbers are parsed as they arrive.
+			if(_AndroidIsWindows == s[2]){
 			float _play_x = float.Parse(s[3]);
 			float _play_y = float.Parse(s[4]);
 			_player.transform.position = new Vector3(_play_x, _play_y, 0);

@@ -177,7 +177,7 @@ public class Stats : MonoBehaviour
         _lp._statuPanel[5].text = Player[10];
         lov = int.Parse(Player[11]);
         _lp._statuPanel[6].text = Player[12];
-        _lp._statuPanel[7].text = Player[14];
+        _lp._statuPanel[7].text = Player[13];
         point = int.Parse(Player[14]);
     }
 }

@@ -1,6 +1,11 @@
-// Runs the start's scene (example/Game) the way the start does, one per test, in a fresh data folder.
+// Runs the start's scene (example/Game) the way the start does, one per test, in a fresh data
+// folder, against the stand-in server in-process on a free port.
 using System;
+using System.Collections.Concurrent;
 using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using System.Text;
 using UnityEngine;
 using Xunit;
 
@@ -9,23 +14,93 @@ using Xunit;
 public class Start : IDisposable
 {
     public readonly string Data = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+    public readonly LineServer Server = new LineServer { Log = TextWriter.Null };
     public Game Game;
 
-    public Start(int port = 1, string playerIO = "127.0.0.1:1")
+    public Start(bool server = false, bool connect = true)
     {
-        Game = new Game("127.0.0.1", port, playerIO, Data);
+        int port = server ? Server.Start(0) : 1;
+        Game = new Game("127.0.0.1", connect ? port : 1, "127.0.0.1:1", Data);
+        Game.Wait(0.05);
     }
 
     public string Show(string path) { return Game.Format(Game.Resolve(path)); }
+
+    public T Get<T>(string path) { return (T)Game.Resolve(path); }
 
     public void Do(params string[] commands)
     {
         foreach (string c in commands) Game.Do(c);
     }
 
+    /// <summary>Runs frames until the condition holds; false after the timeout.</summary>
+    public bool Until(Func<bool> condition, double seconds = 5)
+    {
+        DateTime end = DateTime.Now.AddSeconds(seconds);
+        while (!condition())
+        {
+            if (DateTime.Now > end) return false;
+            Game.Frame();
+        }
+        return true;
+    }
+
+    public void Shows(string path, string expected, double seconds = 5)
+    {
+        Assert.True(Until(() => Show(path) == expected, seconds), path + " = " + Show(path));
+    }
+
+    /// <summary>Registers, creates a character in slot 1 and enters the world with it.</summary>
+    public void EnterWorld(string login = "anna", string nik = "Anna")
+    {
+        Do("type Registration._login " + login, "type Registration._password pw", "type Registration._repassword pw",
+            "click Registration.Reg");
+        Shows("acc", "active=True");
+        Do("click createPlayers.cid1", "type createPlayers.nik " + nik, "click createPlayers.Create");
+        Shows("slotSel1", "active=True");
+        Do("click selectedPlayer.tonik1", "click loadPlayer.Login");
+        Assert.True(Until(() => GameObject.Find("Player_" + nik) != null && Show("PetPanel.PetNicks.0") != string.Empty));
+    }
+
     public void Dispose()
     {
         World.Quit();
-        Game.Wait(0);
+        if (Server.Port != 0) Server.Stop();
     }
+}
+
+/// <summary>A second player on the line server, speaking the protocol directly.</summary>
+public class Peer : IDisposable
+{
+    private readonly TcpClient tcp;
+    private readonly StreamWriter writer;
+    public readonly BlockingCollection<string> Lines = new BlockingCollection<string>();
+
+    public Peer(int port, string login, string nik)
+    {
+        tcp = new TcpClient("127.0.0.1", port);
+        writer = new StreamWriter(tcp.GetStream(), new UTF8Encoding(false)) { AutoFlush = true };
+        StreamReader reader = new StreamReader(tcp.GetStream(), new UTF8Encoding(false));
+        new System.Threading.Thread(() =>
+        {
+            try { for (string l = reader.ReadLine(); l != null; l = reader.ReadLine()) Lines.Add(l); }
+            catch (IOException) { }
+        }) { IsBackground = true }.Start();
+        Send("Registration|" + login + "|pw");
+        Send("Create_player|" + nik + "|1|1|2|1");
+        Send("load_player|" + nik);
+        Next("load_player|");
+    }
+
+    public void Send(string line) { writer.WriteLine(line); }
+
+    public string Next(string prefix)
+    {
+        string line;
+        while (Lines.TryTake(out line, 5000))
+            if (line.StartsWith(prefix)) return line;
+        throw new TimeoutException("no " + prefix);
+    }
+
+    public void Dispose() { tcp.Close(); }
 }

@@ -1,0 +1,21 @@
+// Stand-in for the game's servers, as one console program on 127.0.0.1:
+// `dotnet run --project stubs/Server -- [line port] [playerio port]` (defaults 7777 and 8184).
+// Prints every message it receives. An operator line on stdin pushes what the server would send
+// on its own: `tcp <line>` to every client of the line port.
+using System;
+
+public static class Program
+{
+    public static void Main(string[] args)
+    {
+        LineServer line = new LineServer();
+        line.Start(args.Length > 0 ? int.Parse(args[0]) : 7777);
+        Console.WriteLine("line server on 127.0.0.1:" + line.Port);
+        for (string input = Console.ReadLine(); input != null; input = Console.ReadLine())
+        {
+            string[] words = input.Split(' ', 2);
+            if (words[0] == "tcp" && words.Length > 1) line.Broadcast(words[1]);
+            else Console.WriteLine("operator lines: tcp <line>");
+        }
+    }
+}
