@@ -60,8 +60,9 @@ public class Game
                 return null;
             case "click":
                 int dot = rest.LastIndexOf('.');
-                object owner = Resolve(rest.Substring(0, dot));
-                Button button = Step(owner, rest.Substring(dot + 1)) is object o ? o as Button ?? (o as GameObject)?.GetComponent<Button>() : null;
+                object owner = Resolve(dot < 0 ? rest : rest.Substring(0, dot));
+                object pressed = dot < 0 ? owner : Step(owner, rest.Substring(dot + 1));
+                Button button = pressed as Button ?? (pressed as GameObject)?.GetComponent<Button>();
                 try
                 {
                     if (button != null) button.onClick.Invoke();

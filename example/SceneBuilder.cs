@@ -67,6 +67,10 @@ public class SceneBuilder
         Obj<PetStats>();
         controll control = Obj<controll>();
         Obj<tttttt>();
+        UserObjectController mover = Obj<UserObjectController>();
+        mover.IsMain = true;
+        mover.isPC = true;
+        mover.Point = Wiring.Prefab("MoveTarget");
 
         // The names that the scripts find.
         GameObject hostInput = Named<InputField>("HostInput").gameObject;
@@ -75,7 +79,7 @@ public class SceneBuilder
         Named<Button>("send_nide");
         Named<Button>("nide");
         Named<Text>("send_text");
-        for (int i = 0; i < 7; i++) Named<Button>("меню");
+        for (int i = 0; i < 8; i++) Named<Button>("меню");
         GameObject loginProfil = Named<CanvasGroupActivator>("Login profil").gameObject;
         InputField loginField = Named<InputField>("InputField_Login_");
         InputField passwordField = Named<InputField>("InputField_Password_");
@@ -158,7 +162,7 @@ public class SceneBuilder
         pc._Inv = inv;
         pc.slot = inventory.slot;
         pc.Playerslot = Wiring.Objects<artinventory>("Playerslot", 5, pc.transform).Select(a => a.gameObject).ToList();
-        pc._smots = Enumerable.Range(1, 7).Select(k => Smot(k, pc).gameObject).ToArray();
+        pc._smots = Enumerable.Range(1, 8).Select(k => Smot(k, pc).gameObject).ToArray();
         pc._smot = pc._smots[0].GetComponent<smot>();
         pc._GroupObj = Enumerable.Range(0, 8).Select(i => Wiring.Placeholder("_GroupObj" + i, pc.transform)).ToArray();
         pc._GroupObj[7].AddComponent<group>();
@@ -182,6 +186,12 @@ public class SceneBuilder
         foreach (GameObject g in World.SceneObjects().ToList())
             foreach (MonoBehaviour c in g.GetComponents<MonoBehaviour>().Where(c => !scene.ContainsValue(c)))
                 Wiring.Fill(c, scene, lengths);
+        battle.BattleRoot = pc._objectPanel[21];
+        // PlayerClient's screens start hidden; its Start and the server's messages open them.
+        foreach (GameObject panel in pc._objectPanel.Concat(pc._objectUi).Concat(pc._GroupObj).Concat(pc._tavernaObjectUi)
+                     .Concat(pc._tavernaPanel.Skip(1)).Append(pc.mes).Append(pc.FalseMail))
+            panel.SetActive(false);
+        farm.Ticker = farm._Ticker.GetComponent<Text>();
         farm._Ticker.SetActive(false);
         farm.TickerTimer = 3f;
         hostInput.GetComponent<InputField>().text = string.Empty;
@@ -340,8 +350,9 @@ public class SceneBuilder
         foreach (List<int> l in new[] { pvp.pet_id_img_id, pvp.pet_hp_cur, pvp.pet_hp_max, pvp.floor,
                      pvp.player_telo_id_img_id, pvp.player_golova_id_img_id, pvp.player_hp_cur, pvp.player_hp_max })
             l.Add(0);
+        battle._player = 1;
         battle.MobHp = new List<int> { 0 };
-        battle._hp_player = new List<int> { 0 };
+        battle._hp_player = new List<int> { 100 };
         battle.mobAtak2 = new[] { 0, 1 };
         battle.MobListAnimator = Wiring.Objects<Animator>("MobListAnimator", 1, battle.transform);
     }
@@ -372,7 +383,7 @@ public class SceneBuilder
     {
         GameObject g = Wiring.Placeholder("smot" + kind, pc.transform);
         smot s = g.AddComponent<smot>();
-        s.classSmot = kind;
+        s.classSmot = kind > 7 ? 1 : kind;
         s.id = kind;
         s.slot = kind;
         s._InvPanel = g;

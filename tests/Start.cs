@@ -15,16 +15,36 @@ public class Start : IDisposable
 {
     public readonly string Data = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
     public readonly LineServer Server = new LineServer { Log = TextWriter.Null };
+    public readonly PlayerIOServer Room = new PlayerIOServer();
+    public readonly StringWriter RoomLog = new StringWriter();
     public Game Game;
 
-    public Start(bool server = false, bool connect = true)
+    public Start(bool server = false, bool connect = true, bool room = false)
     {
         int port = server ? Server.Start(0) : 1;
-        Game = new Game("127.0.0.1", connect ? port : 1, "127.0.0.1:1", Data);
+        Room.Log = TextWriter.Synchronized(RoomLog);
+        string pio = room ? "127.0.0.1:" + Room.Start(0) : "127.0.0.1:1";
+        Game = new Game("127.0.0.1", connect ? port : 1, pio, Data);
         Game.Wait(0.05);
+        if (room) Assert.True(Until(() => Show("PlayerClient.infMesg") == "Подключения к серверу." && GameObject.Find("Player_Player") != null));
     }
 
+    /// <summary>Waits until the room has printed the message (its type and arguments).</summary>
+    public void Received(string message)
+    {
+        Assert.True(Until(() => RoomLog.ToString().Contains(": " + message + "\n") || RoomLog.ToString().Contains(": " + message + " ")), "room got no " + message);
+    }
+
+    /// <summary>The operator's `pio` line.</summary>
+    public void Pio(string type, string args = "") { Room.Broadcast(PlayerIOServer.Parse(type, args)); }
+
     public string Show(string path) { return Game.Format(Game.Resolve(path)); }
+
+    private string Shown(string path)
+    {
+        try { return Show(path); }
+        catch (ArgumentException e) { return e.Message; }
+    }
 
     public T Get<T>(string path) { return (T)Game.Resolve(path); }
 
@@ -47,7 +67,7 @@ public class Start : IDisposable
 
     public void Shows(string path, string expected, double seconds = 5)
     {
-        Assert.True(Until(() => Show(path) == expected, seconds), path + " = " + Show(path));
+        Assert.True(Until(() => Shown(path) == expected, seconds), path + " = " + Shown(path));
     }
 
     /// <summary>Registers, creates a character in slot 1 and enters the world with it.</summary>
@@ -66,6 +86,7 @@ public class Start : IDisposable
     {
         World.Quit();
         if (Server.Port != 0) Server.Stop();
+        if (Room.Port != 0) Room.Stop();
     }
 }
 
@@ -100,6 +121,40 @@ public class Peer : IDisposable
         while (Lines.TryTake(out line, 5000))
             if (line.StartsWith(prefix)) return line;
         throw new TimeoutException("no " + prefix);
+    }
+
+    public void Dispose() { tcp.Close(); }
+}
+
+/// <summary>A second player in the PlayerIO room, speaking the stand-in's format directly.</summary>
+public class RoomPeer : IDisposable
+{
+    private readonly TcpClient tcp;
+    private readonly StreamWriter writer;
+    public readonly BlockingCollection<PlayerIOClient.Message> Messages = new BlockingCollection<PlayerIOClient.Message>();
+
+    public RoomPeer(int port, string userId)
+    {
+        tcp = new TcpClient("127.0.0.1", port);
+        writer = new StreamWriter(tcp.GetStream(), new UTF8Encoding(false)) { AutoFlush = true };
+        StreamReader reader = new StreamReader(tcp.GetStream(), new UTF8Encoding(false));
+        new System.Threading.Thread(() =>
+        {
+            try { for (string l = reader.ReadLine(); l != null; l = reader.ReadLine()) Messages.Add(PlayerIOClient.Message.Decode(l)); }
+            catch (IOException) { }
+        }) { IsBackground = true }.Start();
+        Send("join", "game", userId);
+        Next("Login");
+    }
+
+    public void Send(string type, params object[] args) { writer.WriteLine(PlayerIOClient.Message.Create(type, args).Encode()); }
+
+    public PlayerIOClient.Message Next(string type)
+    {
+        PlayerIOClient.Message m;
+        while (Messages.TryTake(out m, 5000))
+            if (m.Type == type) return m;
+        throw new TimeoutException("no " + type);
     }
 
     public void Dispose() { tcp.Close(); }

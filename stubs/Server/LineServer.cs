@@ -88,31 +88,39 @@ public class LineServer
     /// <summary>Listens on 127.0.0.1 (port 0 takes a free one) and returns the port.</summary>
     public int Start(int port)
     {
-        listener = new TcpListener(IPAddress.Loopback, port);
-        listener.Start();
+        listener = Listen(port, tcp =>
+        {
+            Peer peer = new Peer { Client = new ServerClient(tcp), Writer = new StreamWriter(tcp.GetStream(), new UTF8Encoding(false)) };
+            peer.Client.ip = tcp.Client.RemoteEndPoint.ToString();
+            lock (gate) peers.Add(peer);
+            Read(peer);
+        });
         Port = ((IPEndPoint)listener.LocalEndpoint).Port;
-        new Thread(Accept) { IsBackground = true }.Start();
         new Thread(Pump) { IsBackground = true }.Start();
         return Port;
     }
 
     public void Stop() { listener.Stop(); }
 
-    private void Accept()
+    /// <summary>A listener on 127.0.0.1 that serves each connection on a thread of its own.</summary>
+    public static TcpListener Listen(int port, Action<TcpClient> serve)
     {
-        try
+        TcpListener l = new TcpListener(IPAddress.Loopback, port);
+        l.Start();
+        new Thread(() =>
         {
-            while (true)
+            try
             {
-                TcpClient tcp = listener.AcceptTcpClient();
-                Peer peer = new Peer { Client = new ServerClient(tcp), Writer = new StreamWriter(tcp.GetStream(), new UTF8Encoding(false)) };
-                peer.Client.ip = tcp.Client.RemoteEndPoint.ToString();
-                lock (gate) peers.Add(peer);
-                new Thread(() => Read(peer)) { IsBackground = true }.Start();
+                while (true)
+                {
+                    TcpClient tcp = l.AcceptTcpClient();
+                    new Thread(() => serve(tcp)) { IsBackground = true }.Start();
+                }
             }
-        }
-        catch (SocketException) { }
-        catch (ObjectDisposedException) { }
+            catch (SocketException) { }
+            catch (InvalidOperationException) { }
+        }) { IsBackground = true }.Start();
+        return l;
     }
 
     private void Read(Peer peer)
