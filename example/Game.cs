@@ -55,8 +55,11 @@ public class Game
             case "type":
                 string[] pr = rest.Split(' ', 2);
                 object target = Resolve(pr[0]);
-                InputField field = target as InputField ?? (target as GameObject)?.GetComponent<InputField>();
-                field.text = pr.Length > 1 ? pr[1] : string.Empty;
+                GameObject holder = target as GameObject ?? (target as Component)?.gameObject;
+                string typed = pr.Length > 1 ? pr[1] : string.Empty;
+                if (holder.GetComponent<InputField>() is InputField field) field.text = typed;
+                else if (holder.GetComponent<Toggle>() is Toggle toggle) toggle.isOn = bool.Parse(typed);
+                else holder.GetComponent<Slider>().value = float.Parse(typed, CultureInfo.InvariantCulture);
                 return null;
             case "click":
                 int dot = rest.LastIndexOf('.');

@@ -66,7 +66,7 @@ public class SceneBuilder
         Obj<fps>();
         Obj<PetStats>();
         controll control = Obj<controll>();
-        Obj<tttttt>();
+        tttttt glide = Obj<tttttt>();
         UserObjectController mover = Obj<UserObjectController>();
         mover.IsMain = true;
         mover.isPC = true;
@@ -149,7 +149,8 @@ public class SceneBuilder
         SharedSlots(inventory, shopNpc, pc);
         Farm(farm);
         Battle(pvp, battle);
-        Looks(inv, control);
+        Looks(inv, control, glide);
+        Map();
 
         pc._playersObj = new[] { player, Wiring.Placeholder("_playersObj1", pc.transform), Wiring.Placeholder("_playersObj2", pc.transform) };
         pc.userObj = onlineRow;
@@ -187,6 +188,7 @@ public class SceneBuilder
             foreach (MonoBehaviour c in g.GetComponents<MonoBehaviour>().Where(c => !scene.ContainsValue(c)))
                 Wiring.Fill(c, scene, lengths);
         battle.BattleRoot = pc._objectPanel[21];
+        FarmOverlays(farm);
         // PlayerClient's screens start hidden; its Start and the server's messages open them.
         foreach (GameObject panel in pc._objectPanel.Concat(pc._objectUi).Concat(pc._GroupObj).Concat(pc._tavernaObjectUi)
                      .Concat(pc._tavernaPanel.Skip(1)).Append(pc.mes).Append(pc.FalseMail))
@@ -333,23 +335,71 @@ public class SceneBuilder
             farm.plantsStatusN.Add(0);
             farm.growthStatusN.Add(0);
             farm.fermaSlotStatusN.Add(0);
-            farm.BlockSlotN.Add(i > 0);
+            farm.BlockSlotN.Add(true);
         }
         farm.fermaSlotStatusImage.AddRange(Enumerable.Range(0, 3).Select(i => Wiring.Blank("ferma_slot" + i)));
         farm.growthStatusImage.AddRange(Enumerable.Range(0, 4).Select(i => Wiring.Blank("growth" + i)));
         farm.plantsStatusImage.AddRange(Enumerable.Range(0, 4).Select(i => Wiring.Blank("plant" + i)));
-        farm.Timer = farm.PourTimer = farm.PlantTimer = farm.Plant2Timer = 3f;
+        farm.Timer = farm.PourTimer = farm.PlantTimer = farm.Plant2Timer = 1f;
+        farm.gold = 20000;
+    }
+
+    // The farm's overlays start hidden, and the dogs are not bought yet.
+    private static void FarmOverlays(ferma farm)
+    {
+        foreach (GameObject g in farm.ToDigUpN.Concat(farm.PourN).Concat(farm.PlantN).Concat(farm.Plant2N)
+                     .Concat(farm.plantsSlotN).Concat(farm.growthSlotN).Append(farm.menu).Append(farm.buy))
+            g.GetComponent<CanvasGroup>().alpha = 0;
+        farm.dog1.SetActive(false);
+        farm.dog2.SetActive(false);
+        farm.korm.SetActive(false);
+    }
+
+    // The Tiled2Unity map: a tile layer with an animated tile and a tinted one, an object layer with
+    // its objects, and the import marker, switched off as the import leaves it.
+    private static void Map()
+    {
+        GameObject map = new GameObject("Map");
+        map.AddComponent<SortingLayerExposed>();
+        map.AddComponent<ImportBehaviour>().enabled = false;
+        GameObject tiles = Child(map, "Tiles");
+        tiles.AddComponent<TileLayer>();
+        GameObject water = Child(tiles, "water");
+        water.AddComponent<MeshRenderer>();
+        TileAnimator animator = water.AddComponent<TileAnimator>();
+        animator.StartTime = 0.25f;
+        animator.Duration = 0.25f;
+        animator.TotalAnimationTime = 1f;
+        GameObject glass = Child(tiles, "glass");
+        glass.AddComponent<MeshRenderer>();
+        glass.AddComponent<GPUInstancing>().Opacity = 0.5f;
+        GameObject objects = Child(map, "Objects");
+        objects.AddComponent<ObjectLayer>();
+        Child(map, "Group").AddComponent<GroupLayer>();
+        Child(objects, "house").AddComponent<RectangleObject>();
+        Child(objects, "well").AddComponent<CircleObject>();
+        Child(objects, "fence").AddComponent<PolylineObject>();
+        Child(objects, "pond").AddComponent<PolygonObject>();
+        Child(objects, "tree").AddComponent<TileObject>();
     }
 
     // The two battle screens: system_pvp with four monster slots, one pet and one player, and
     // newtest with one player and one mob.
     private static void Battle(system_pvp pvp, newtest battle)
     {
-        foreach (List<int> l in new[] { pvp.mob_id_img_id, pvp.mob_hp_cur, pvp.mob_hp_max })
-            l.AddRange(new int[4]);
-        foreach (List<int> l in new[] { pvp.pet_id_img_id, pvp.pet_hp_cur, pvp.pet_hp_max, pvp.floor,
-                     pvp.player_telo_id_img_id, pvp.player_golova_id_img_id, pvp.player_hp_cur, pvp.player_hp_max })
-            l.Add(0);
+        pvp.mob_size = pvp.pet_size = pvp.player_size = 1;
+        pvp.windowActivePanel = 1;
+        pvp.mob_id_img_id.AddRange(new[] { 1, 2, 3, 4 });
+        pvp.mob_hp_cur.AddRange(new[] { 20, 0, 0, 0 });
+        pvp.mob_hp_max.AddRange(new[] { 20, 20, 20, 20 });
+        pvp.pet_id_img_id.Add(1);
+        pvp.pet_hp_cur.Add(30);
+        pvp.pet_hp_max.Add(30);
+        pvp.floor.Add(0);
+        pvp.player_telo_id_img_id.Add(1);
+        pvp.player_golova_id_img_id.Add(2);
+        pvp.player_hp_cur.Add(100);
+        pvp.player_hp_max.Add(100);
         battle._player = 1;
         battle.MobHp = new List<int> { 0 };
         battle._hp_player = new List<int> { 100 };
@@ -368,8 +418,13 @@ public class SceneBuilder
     }
 
     // inventorye's eight looks, each an Animator with PlayerAnimation, and controll following its own object.
-    private static void Looks(inventorye inv, controll control)
+    private static void Looks(inventorye inv, controll control, tttttt glide)
     {
+        control.x = 3;
+        control.speed = 2;
+        glide.x = 2;
+        glide.y = 1;
+        glide.speed = 1;
         for (int i = 0; i < 8; i++)
         {
             GameObject g = Wiring.Placeholder("id" + i, inv.transform);

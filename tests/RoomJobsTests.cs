@@ -346,7 +346,7 @@ public class RoomJobsTests
         using (var start = new Start(room: true))
         {
             object[] load = new object[88];
-            load[0] = true; load[1] = 20000; load[2] = 3; load[3] = 10; load[4] = 100; load[5] = false; load[6] = 0; load[7] = 2;
+            load[0] = true; load[1] = 15000; load[2] = 3; load[3] = 10; load[4] = 100; load[5] = false; load[6] = 0; load[7] = 2;
             for (int slot = 0; slot < 16; slot++)
             {
                 load[8 + slot * 5] = slot > 1;
@@ -356,7 +356,7 @@ public class RoomJobsTests
                 load[12 + slot * 5] = 0;
             }
             start.Room.Broadcast(PlayerIOClient.Message.Create("Load_Ferma", load));
-            start.Shows("ferma.gold", "20000");
+            start.Shows("ferma.gold", "15000");
             Assert.True(start.Get<ferma>("ferma").BlockSlotN[2]);
             Assert.False(start.Get<ferma>("ferma").BlockSlotN[1]);
             start.Pio("vspah", "2 15 2");

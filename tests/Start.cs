@@ -13,14 +13,16 @@ using Xunit;
 
 public class Start : IDisposable
 {
-    public readonly string Data = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+    public readonly string Data;
     public readonly LineServer Server = new LineServer { Log = TextWriter.Null };
     public readonly PlayerIOServer Room = new PlayerIOServer();
     public readonly StringWriter RoomLog = new StringWriter();
     public Game Game;
 
-    public Start(bool server = false, bool connect = true, bool room = false)
+    /// <summary>A start; data, when given, is the folder of an earlier start, as after a restart.</summary>
+    public Start(bool server = false, bool connect = true, bool room = false, string data = null)
     {
+        Data = data ?? Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
         int port = server ? Server.Start(0) : 1;
         Room.Log = TextWriter.Synchronized(RoomLog);
         string pio = room ? "127.0.0.1:" + Room.Start(0) : "127.0.0.1:1";
