@@ -142,8 +142,8 @@ public class LineJobsTests
             bob.Send("moving_online|windows|3.5|2|0|-1");
             Assert.True(start.Until(() => GameObject.Find("Player_Bob").transform.position == new Vector3(3.5f, 2, 0)));
             Animator hair = start.Get<Animator>("Player_Bob.PlayerController._hairstyle");
-            Assert.Equal(-1f, hair.GetFloat("MoveY"));
-            Assert.True(hair.GetBool("PlayerMoving"));
+            Assert.Equal(-1f, hair.parameters["MoveY"]);
+            Assert.True(hair.parameters["PlayerMoving"].Equals(true));
             Assert.Equal("men_hairstyle0", start.Show("Player_Anna.PlayerController._hairstyle.runtimeAnimatorController"));
             Assert.Equal("girl_hairstyle2", start.Show("Player_Bob.PlayerController._hairstyle.runtimeAnimatorController"));
         }

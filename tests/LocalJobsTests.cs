@@ -195,12 +195,12 @@ public class LocalJobsTests
         {
             start.Do("click inventorye.id2.PlayerAnimation.udars", "wait 0.05");
             Animator a = start.Get<Animator>("inventorye.id2.Animator");
-            Assert.True(a.GetBool("udar") && a.GetBool("uda"));
+            Assert.True(a.parameters["udar"].Equals(true) && a.parameters["uda"].Equals(true));
             start.Do("click inventorye.id2.PlayerAnimation.udarsf", "wait 0.05");
-            Assert.False(a.GetBool("udar") || a.GetBool("uda"));
+            Assert.False(a.parameters["udar"].Equals(true) || a.parameters["uda"].Equals(true));
             start.Get<inventorye>("inventorye").mech = true;
             start.Do("click inventorye.test", "wait 0.05");
-            Assert.True(start.Get<Animator>("inventorye.id7.Animator").GetBool("meh"));
+            Assert.True(start.Get<Animator>("inventorye.id7.Animator").parameters["meh"].Equals(true));
             start.Do("wait 2");
             Assert.Equal(new Vector3(3, 0, 0), start.Get<controll>("controll").transform.position);
             Assert.Equal(new Vector3(2, 1, 0), start.Get<tttttt>("tttttt").transform.position);

@@ -263,7 +263,7 @@ public class RoomJobsTests
             }
             Assert.True(start.Get<inventorye>("inventorye").mech);
             start.Game.Frame();
-            Assert.True(start.Get<Animator>("inventorye.id3.Animator").GetBool("meh"));
+            Assert.True(start.Get<Animator>("inventorye.id3.Animator").parameters["meh"].Equals(true));
             for (int k = 0; k < 7; k++)
             {
                 start.Do("click PlayerClient._smots." + k + ".smot.InOff");
@@ -272,7 +272,7 @@ public class RoomJobsTests
             start.Received("InventorySendItem1false i:7 i:7");
             Assert.False(start.Get<inventorye>("inventorye").inv7b);
             start.Game.Frame();
-            Assert.False(start.Get<Animator>("inventorye.id3.Animator").GetBool("meh"));
+            Assert.False(start.Get<Animator>("inventorye.id3.Animator").parameters["meh"].Equals(true));
 
             start.Pio("smotref", "150 60 9 8 7 6 5 4 2");
             start.Shows("PlayerClient._Info_.MaxHp", "150");
@@ -319,7 +319,7 @@ public class RoomJobsTests
             start.Shows("newtest.MobList.0", "80 / 80");
             start.Do("click newtest.udar1");
             Assert.Equal("active=False", start.Show("newtest.atak"));
-            Assert.True(start.Get<Animator>("newtest.PlayerListAnim.0.Animator").GetBool("udar"));
+            Assert.True(start.Get<Animator>("newtest.PlayerListAnim.0.Animator").parameters["udar"].Equals(true));
             start.Received("mob1udar");
             start.Pio("Artifact_pvp_1", "70 80");
             start.Shows("newtest.MobList.0", "70 / 80");

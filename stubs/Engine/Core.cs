@@ -51,8 +51,6 @@ namespace UnityEngine
         internal bool prefab;
         private string objectTag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -74,7 +72,6 @@ namespace UnityEngine
         {
             get { return selfActive && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
         }
-        public bool CompareTag(string t) { return objectTag == t; }
         public void SetActive(bool value) { World.SetActive(this, value); }
 
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
@@ -87,18 +84,6 @@ namespace UnityEngine
         }
 
         public T[] GetComponents<T>() { return components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
-
-        public T GetComponentInChildren<T>() where T : Component
-        {
-            T own = GetComponent<T>();
-            if (own != null) return own;
-            foreach (Transform child in transform.children)
-            {
-                T found = child.gameObject.GetComponentInChildren<T>();
-                if (found != null) return found;
-            }
-            return null;
-        }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
@@ -135,8 +120,6 @@ namespace UnityEngine
         public override string name { get { return go.name; } set { go.name = value; } }
         public string tag { get { return go.tag; } set { go.tag = value; } }
         public T GetComponent<T>() { return go.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return go.GetComponent(type); }
-        public T GetComponentInChildren<T>() where T : Component { return go.GetComponentInChildren<T>(); }
     }
 
     public class Transform : Component, IEnumerable
@@ -159,8 +142,6 @@ namespace UnityEngine
         public Transform parent { get { return parentTransform; } set { SetParent(value); } }
         public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
         public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
-        public Transform Find(string childName) { return children.FirstOrDefault(c => c.name == childName); }
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
         public void SetParent(Transform newParent, bool worldPositionStays = true)
@@ -179,7 +160,6 @@ namespace UnityEngine
     {
         public Vector2 offsetMin;
         public Vector2 offsetMax;
-        public Vector2 anchoredPosition;
         public Vector2 sizeDelta;
     }
 
@@ -212,18 +192,11 @@ namespace UnityEngine
             return StartCoroutine((IEnumerator)World.Call(this, methodName, true));
         }
 
-        public void StopCoroutine(string methodName)
-        {
-            foreach (Coroutine c in routines.Where(r => r.method == methodName)) c.done = true;
-        }
-
         public void StopAllCoroutines()
         {
             foreach (Coroutine c in routines) c.done = true;
             routines.Clear();
         }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class YieldInstruction { }
@@ -238,7 +211,6 @@ namespace UnityEngine
     {
         internal readonly MonoBehaviour owner;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-        internal readonly string method;
         internal float wakeAt;
         internal Coroutine waitFor;
         internal bool done;
@@ -247,7 +219,6 @@ namespace UnityEngine
         {
             this.owner = owner;
             stack.Push(routine);
-            method = routine.GetType().Name.Split('>')[0].TrimStart('<');
         }
 
         internal bool Ready { get { return !done && Time.time >= wakeAt && (waitFor == null || waitFor.done); } }

@@ -95,7 +95,6 @@ namespace PlayerIOClient
         private readonly SynchronizationContext context;
 
         public event MessageReceivedEventHandler OnMessage;
-        public bool Connected { get { return socket.Connected; } }
 
         internal Connection(TcpClient socket, SynchronizationContext context)
         {
@@ -113,8 +112,6 @@ namespace PlayerIOClient
             try { lock (writer) writer.WriteLine(message.Encode()); }
             catch (Exception e) { Console.WriteLine("PlayerIO send failed: " + e.Message); }
         }
-
-        public void Disconnect() { socket.Close(); }
 
         internal Message ReadMessage()
         {
@@ -145,7 +142,6 @@ namespace PlayerIOClient
         private readonly List<object> values = new List<object>();
 
         public string Type { get; private set; }
-        public int Count { get { return values.Count; } }
 
         public static Message Create(string type, params object[] parameters)
         {
@@ -166,7 +162,6 @@ namespace PlayerIOClient
         public string GetString(int index) { return (string)values[index]; }
         public bool GetBoolean(int index) { return (bool)values[index]; }
         public float GetFloat(int index) { return (float)values[index]; }
-        public object this[int index] { get { return values[index]; } }
 
         public string Encode()
         {

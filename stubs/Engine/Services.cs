@@ -14,9 +14,8 @@ namespace UnityEngine
     {
         public static float deltaTime { get; private set; }
         public static float time { get; private set; }
-        public static int frameCount { get; private set; }
-        internal static void Reset() { deltaTime = 0; time = 0; frameCount = 0; }
-        internal static void Advance(float dt) { deltaTime = dt; time += dt; frameCount++; }
+        internal static void Reset() { deltaTime = 0; time = 0; }
+        internal static void Advance(float dt) { deltaTime = dt; time += dt; }
     }
 
     public enum KeyCode
@@ -34,7 +33,7 @@ namespace UnityEngine
         public TouchPhase phase;
     }
 
-    /// <summary>The host presses keys, clicks and touches for one frame.</summary>
+    /// <summary>The host presses keys and clicks for one frame; there is no touch screen.</summary>
     public static class Input
     {
         private static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
@@ -49,10 +48,6 @@ namespace UnityEngine
 
         public static void PressKey(KeyCode key) { down.Add(key); }
         public static void Click(float x, float y) { mousePosition = new Vector3(x, y, 0); mouseDown = true; }
-        public static void Tap(float x, float y, int tapCount)
-        {
-            touches.Add(new Touch { position = new Vector2(x, y), tapCount = tapCount, phase = TouchPhase.Began });
-        }
 
         internal static void EndFrame() { down.Clear(); touches.Clear(); mouseDown = false; }
         internal static void Reset() { EndFrame(); mousePosition = Vector3.zero; }
@@ -141,9 +136,7 @@ namespace UnityEngine
         public RuntimeAnimatorController runtimeAnimatorController;
         public Dictionary<string, object> parameters = new Dictionary<string, object>();
         public void SetBool(string name, bool value) { parameters[name] = value; }
-        public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && (bool)v; }
         public void SetFloat(string name, float value) { parameters[name] = value; }
-        public float GetFloat(string name) { return parameters.TryGetValue(name, out object v) ? (float)v : 0f; }
     }
 
     public class Sprite : Object { }

@@ -202,7 +202,7 @@ namespace UnityEngine
             if (source.transform is RectTransform rs && copy.transform is RectTransform rc)
             {
                 rc.offsetMin = rs.offsetMin; rc.offsetMax = rs.offsetMax;
-                rc.anchoredPosition = rs.anchoredPosition; rc.sizeDelta = rs.sizeDelta;
+                rc.sizeDelta = rs.sizeDelta;
             }
             foreach (Component c in source.components.Skip(1).Where(c => !c.destroyed))
             {
