@@ -110,7 +110,7 @@ public static class Wiring
     public static T Add<T>(GameObject g, Dictionary<Type, Component> scene) where T : Component
     {
         T c = g.AddComponent<T>();
-        scene?.TryAdd(typeof(T), c);
+        scene.TryAdd(typeof(T), c);
         return c;
     }
 

@@ -7,15 +7,6 @@ public class player_online : MonoBehaviour
     public string[] players;
     public string[] player;
 
-    // Use this for initialization
-    void Start()
-    {
-        if (_lp == null)
-        {
-            _lp = GetComponent<loadPlayer>();
-        }
-    }
-
     //список онлайн: ник/пол/прическа/одежда/оружие/x/y, игроки через ▼
     public void _spawn()
     {

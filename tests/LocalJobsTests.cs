@@ -201,9 +201,8 @@ public class LocalJobsTests
             start.Get<inventorye>("inventorye").mech = true;
             start.Do("click inventorye.test", "wait 0.05");
             Assert.True(start.Get<Animator>("inventorye.id7.Animator").parameters["meh"].Equals(true));
-            start.Do("wait 2");
-            Assert.Equal(new Vector3(3, 0, 0), start.Get<controll>("controll").transform.position);
-            Assert.Equal(new Vector3(2, 1, 0), start.Get<tttttt>("tttttt").transform.position);
+            Assert.True(start.Until(() => start.Get<controll>("controll").transform.position == new Vector3(3, 0, 0)));
+            Assert.True(start.Until(() => start.Get<tttttt>("tttttt").transform.position == new Vector3(2, 1, 0)));
             Assert.StartsWith("fps ", start.Show("fps.fpss"));
         }
     }

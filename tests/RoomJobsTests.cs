@@ -161,13 +161,13 @@ public class RoomJobsTests
         using (var bob = new RoomPeer(start.Room.Port, "Bob"))
         {
             bob.Send("online");
+            start.Shows("PlayerClient.userPObj.Bob.msg.username", "Bob");
             start.Do("click PlayerClient.Spawn");
             Assert.True(start.Until(() => GameObject.Find("Player_Bob") != null));
             start.Do("mouse 500 200");
             start.Received("Move f:1 f:0 f:-1");
             Assert.Equal("позиция косания: (1.00, 0.00, -1.00)", start.Show("PlayerClient.infMesg"));
-            Assert.True(start.Until(() => start.Get<PlayerClient>("PlayerClient").Test == GameObject.Find("Player_Player")),
-                start.Show("PlayerClient.Test") + " " + string.Join(",", World.SceneObjects().Where(g => g.name.StartsWith("Player_")).Select(g => g.name)));
+            Assert.True(start.Until(() => start.Get<PlayerClient>("PlayerClient").Test == GameObject.Find("Player_Player")));
             bob.Send("Move", 2f, 3f, 0f);
             Assert.True(start.Until(() => GameObject.Find("Player_Bob").transform.position == new Vector3(2, 3, 0)));
         }

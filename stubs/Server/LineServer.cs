@@ -1,7 +1,7 @@
 // Stand-in for the game's line server: answers Clients.cs's '|'-separated protocol on 127.0.0.1
 // from state it keeps in memory (accounts, up to three characters each with stats, gold,
 // inventory, equipment and pets, the connected players). Each connection is a ServerClient
-// (src/ServerClient.cs). Lines to one client go one at a time, about 50 ms apart, since the client
+// (src/ServerClient.cs). Lines to one client go one at a time, about 100 ms apart, since the client
 // reads one line a frame and only while bytes wait in the socket.
 using System;
 using System.Collections.Generic;
@@ -147,12 +147,12 @@ public class LineServer
         }
     }
 
-    // Sends each client its next queued line, one every 50 ms.
+    // Sends each client its next queued line, one every 100 ms.
     private void Pump()
     {
         while (true)
         {
-            Thread.Sleep(50);
+            Thread.Sleep(100);
             lock (gate)
             {
                 foreach (Peer p in peers.Where(p => p.Queue.Count > 0).ToList())
