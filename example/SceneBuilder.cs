@@ -182,11 +182,9 @@ public class SceneBuilder
             ["_tavernaObjectUi"] = 12, ["_tavernaPanel"] = 4, ["_tavernaText"] = 2, ["_id1_ItemList"] = 4,
             ["_id1_ItemList1"] = 6, ["_menuObjectUi"] = 14, ["_smotIco"] = 6, ["pet_obj"] = 8,
         };
-        foreach (Component c in scene.Values.Concat(PetLists(pets)).Distinct().ToList()) Wiring.Fill(c, scene, lengths);
-        foreach (Component c in Wiring.Prefabs.SelectMany(p => p.GetComponents<MonoBehaviour>())) Wiring.Fill(c, scene, lengths);
-        foreach (GameObject g in World.SceneObjects().ToList())
-            foreach (MonoBehaviour c in g.GetComponents<MonoBehaviour>().Where(c => !scene.ContainsValue(c)))
-                Wiring.Fill(c, scene, lengths);
+        PetLists(pets);
+        foreach (GameObject g in World.SceneObjects().Concat(Wiring.Prefabs))
+            foreach (MonoBehaviour c in g.GetComponents<MonoBehaviour>()) Wiring.Fill(c, scene, lengths);
         battle.BattleRoot = pc._objectPanel[21];
         FarmOverlays(farm);
         // PlayerClient's screens start hidden; its Start and the server's messages open them.
@@ -407,14 +405,14 @@ public class SceneBuilder
         battle.MobListAnimator = Wiring.Objects<Animator>("MobListAnimator", 1, battle.transform);
     }
 
-    private static IEnumerable<Component> PetLists(PetPanel pets)
+    // PetPanel's per-pet values, four slots each.
+    private static void PetLists(PetPanel pets)
     {
         foreach (System.Reflection.FieldInfo f in typeof(PetPanel).GetFields())
         {
             if (f.FieldType == typeof(List<int>)) f.SetValue(pets, new List<int>(new int[4]));
             if (f.FieldType == typeof(List<string>)) f.SetValue(pets, Enumerable.Repeat(string.Empty, 4).ToList());
         }
-        yield return pets;
     }
 
     // inventorye's eight looks, each an Animator with PlayerAnimation, and controll following its own object.
