@@ -1,4 +1,4 @@
-// The start: `dotnet run --project example -- [host] [port] [playerio host:port] [data folder]`.
+// The start: `dotnet run --project example -- [host] [port] [playerio host:port | off] [data folder]`.
 // Builds the scene, runs it in real time and reads one typed command a line from stdin; the end
 // of input quits.
 using System;

@@ -78,7 +78,8 @@ public class SceneBuilder
         Named<Button>("меню_онлайн");
         Named<Button>("send_nide");
         Named<Button>("nide");
-        Named<Text>("send_text");
+        InputField sendText = Named<InputField>("send_text");
+        sendText.textComponent = sendText.GetComponent<Text>();
         for (int i = 0; i < 8; i++) Named<Button>("меню");
         GameObject loginProfil = Named<CanvasGroupActivator>("Login profil").gameObject;
         InputField loginField = Named<InputField>("InputField_Login_");
@@ -93,6 +94,7 @@ public class SceneBuilder
         GameObject chatLine = Prefab<chats>("chat_sms");
         GameObject onlineRow = Prefab<msg>("online_row");
         GameObject mailRow = Prefab<mail>("mail_row");
+        mailRow.tag = "maild";
         GameObject profileRow = Prefab<SaveProfilObj>("profil_row");
         profileRow.GetComponent<SaveProfilObj>().login = Wiring.Placeholder("login", profileRow.transform).GetComponent<Text>();
 
@@ -158,6 +160,7 @@ public class SceneBuilder
         pc.chat_sms = new[] { chatLine, UiPrefab("chat_sms1") };
         foreach (string name in new[] { "menuOnline", "podmenuOnline", "podmenuOnline2", "vpanelSend", "send", "pati", "menuMail", "podmenuMail", "open", "SMS" })
             typeof(PlayerClient).GetField(name).SetValue(pc, UiPrefab(name));
+        pc.menuMail.tag = "maild1";
         pc._fermaOnline = farm;
         pc._boj = battle;
         pc._Inv = inv;
@@ -439,6 +442,7 @@ public class SceneBuilder
         s.classSmot = kind > 7 ? 1 : kind;
         s.id = kind;
         s.slot = kind;
+        s.lvlSmot = kind == 7 ? 2 : 1;
         s._InvPanel = g;
         return s;
     }

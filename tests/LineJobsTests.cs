@@ -135,10 +135,12 @@ public class LineJobsTests
             start.EnterWorld();
             start.Do("click Clients.onl");
             Assert.True(start.Until(() => GameObject.Find("Player_Bob") != null));
+            Assert.Single(World.FindAll<PlayerController>(), p => p.IsMain);
             start.Do("axis Horizontal 1", "wait 0.2", "axis Horizontal 0");
             string[] move = bob.Next("moving_online|Anna|").Split('|');
             Assert.Equal("windows", move[2]);
             Assert.True(float.Parse(move[3]) > 0);
+            Assert.True(float.Parse(bob.Next("moving_online|Anna|").Split('|')[3]) > float.Parse(move[3]));
             bob.Send("moving_online|windows|3.5|2|0|-1");
             Assert.True(start.Until(() => GameObject.Find("Player_Bob").transform.position == new Vector3(3.5f, 2, 0)));
             Animator hair = start.Get<Animator>("Player_Bob.PlayerController._hairstyle");

@@ -74,7 +74,7 @@ public class RoomJobsTests
                 Assert.Equal("True", start.Show("PlayerClient.userPObj.Player2.msg.smo"));
                 start.Do("click PlayerClient.userPObj.Player2.msg.sms");
                 Assert.Equal("active=True", start.Show("PlayerClient.userPObj.Player2.msg._sms"));
-                start.Get<Text>("send_text.Text").text = "письмо";
+                start.Do("type send_text письмо");
                 start.Do("click nide");
                 Assert.Equal("active=False", start.Show("PlayerClient.userPObj.Player2.msg._sms"));
                 start.Do("click PlayerClient.userPObj.Player2.msg.sms", "click send_nide");
@@ -128,6 +128,10 @@ public class RoomJobsTests
             Assert.Equal("active=True Bob", start.Show("PlayerClient.mailPObj.mail_row(Clone).mail.username"));
             Assert.Equal("True", start.Show("PlayerClient.mailPObj.mail_row(Clone).mail._mail"));
             Assert.Equal("sms_почта", start.Get<mail>("PlayerClient.mailPObj.mail_row(Clone).mail")._sms.name);
+            start.Do("click PlayerClient.loadmail", "wait 0.5");
+            start.Shows("PlayerClient.mailPObj.mail_row(Clone).mail.text", "привет, как дела?");
+            Assert.Equal(1, start.Get<GameObject>("PlayerClient.mailPObj").transform.childCount);
+            Assert.Equal(1, start.Get<GameObject>("PlayerClient.panelMail").transform.childCount);
         }
     }
 
@@ -254,6 +258,10 @@ public class RoomJobsTests
     {
         using (var start = new Start(room: true))
         {
+            start.Do("click PlayerClient._smots.6.smot.InOn");
+            Assert.Equal("False", start.Show("PlayerClient._smots.6.smot.odets"));
+            start.Pio("artifact_exp", "50 200 2 120 60 6 6 6 6");
+            start.Shows("PlayerClient._Info_.CurLevel", "2");
             for (int k = 0; k < 7; k++)
             {
                 start.Do("click PlayerClient._smots." + k + ".smot.InOn");
@@ -442,8 +450,10 @@ public class RoomJobsTests
             Assert.Null(GameObject.Find("Player"));
             start.Do("click PlayerClient.offsait", "click PlayerClient.exits");
             Assert.True(World.QuitRequested);
-            start.Do("quit");
             start.Received("exitgame");
+            start.Do("quit");
+            System.Threading.Thread.Sleep(200);
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(start.RoomLog.ToString(), ": exitgame\n"));
         }
     }
 }

@@ -25,7 +25,7 @@ public class Start : IDisposable
         Data = data ?? Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
         int port = server ? Server.Start(0) : 1;
         Room.Log = TextWriter.Synchronized(RoomLog);
-        string pio = room ? "127.0.0.1:" + Room.Start(0) : "127.0.0.1:1";
+        string pio = room ? "127.0.0.1:" + Room.Start(0) : "off";
         Game = new Game("127.0.0.1", connect ? port : 1, pio, Data);
         Game.Wait(0.05);
         if (room) Assert.True(Until(() => Show("PlayerClient.infMesg") == "Подключения к серверу." && GameObject.Find("Player_Player") != null));

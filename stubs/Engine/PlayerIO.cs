@@ -1,6 +1,7 @@
 // Stand-in for the Player.IO client SDK (PlayerIOClient) that PlayerClient calls. It talks to the
-// stand-in server's PlayerIO port on loopback (PlayerIO.Endpoint, default 127.0.0.1:8184) with one
-// line a message: the type, then each argument as i:, s:, b: or f: and its value, tab-separated.
+// stand-in server's PlayerIO port on loopback (PlayerIO.Endpoint, default 127.0.0.1:8184; `off` reaches
+// no room, as with no server) with one line a message: the type, then each argument as i:, s:, b: or
+// f: and its value, tab-separated.
 // Callbacks and OnMessage are raised through the SynchronizationContext of the thread that called
 // Connect (the main thread's, whose posts run in the frame loop).
 using System;
@@ -47,6 +48,7 @@ namespace PlayerIOClient
 
         internal static TcpClient Open()
         {
+            if (Endpoint == "off") throw new SocketException((int)SocketError.ConnectionRefused);
             string[] hp = Endpoint.Split(':');
             return new TcpClient(hp[0], int.Parse(hp[1]));
         }

@@ -57,7 +57,7 @@ namespace UnityEngine
     {
         public static string persistentDataPath { get; internal set; }
         public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
-        public static void Quit() { Debug.Log("Application.Quit"); World.QuitRequested = true; }
+        public static void Quit() { Debug.Log("Application.Quit"); World.Quit(); }
     }
 
     public static class PlayerPrefs

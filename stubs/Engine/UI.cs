@@ -47,9 +47,21 @@ namespace UnityEngine.UI
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
     }
 
+    /// <summary>What is typed shows in the field's Text (textComponent), as in Unity.</summary>
     public class InputField : Selectable
     {
-        public string text = string.Empty;
+        private string typed = string.Empty;
+        public Text textComponent;
+
+        public string text
+        {
+            get { return typed; }
+            set
+            {
+                typed = value;
+                if (textComponent != null) textComponent.text = value;
+            }
+        }
     }
 
     public class Toggle : Selectable

@@ -23,7 +23,7 @@ namespace UnityEngine
         private static bool reloadRequested;
 
         public static MainThreadContext Context { get; private set; }
-        public static bool QuitRequested { get; internal set; }
+        public static bool QuitRequested { get; private set; }
 
         /// <summary>Makes the calling thread the main thread and sets the persistentDataPath folder.</summary>
         public static void Init(string dataPath)
@@ -350,11 +350,12 @@ namespace UnityEngine
             touching.UnionWith(now);
         }
 
-        /// <summary>Sends OnApplicationQuit to every running component.</summary>
+        /// <summary>Sends OnApplicationQuit to every running component, once: a quit while quitting is ignored.</summary>
         public static void Quit()
         {
-            foreach (MonoBehaviour mb in Running()) Send(mb, "OnApplicationQuit");
+            if (QuitRequested) return;
             QuitRequested = true;
+            foreach (MonoBehaviour mb in Running()) Send(mb, "OnApplicationQuit");
         }
     }
 
