@@ -1831,7 +1831,7 @@ public class PlayerClient : MonoBehaviour
 
     public void SendMsgChatLs()
     {
-        _connect.Send("ChatLs", InputFiledLs.text, chatls);
+        _connect.Send("ChatLs", InputFiledLs.text, GameObject.FindGameObjectWithTag("miniyu_tcp").GetComponent<ChatSend>().komy_nik);
     }
 
     public void delUs()

@@ -713,6 +713,7 @@ public class smot : MonoBehaviour {
                         Debug.Log("3");
                         _Inv.mech = false;
                         _Inv.test();
+                        smots.GetComponent<Image>().enabled = false;
 
                         if (odets == false)
                         {

@@ -105,14 +105,14 @@ public class RoomJobsTests
             Assert.True(start.Until(() => start.Show("PlayerClient.minichat") == "Player: всем привет.\n"));
             Assert.Equal(1, start.Get<GameObject>("PlayerClient.chat_panel.0").transform.childCount);
             Assert.Equal("active=False", start.Show("PlayerClient.chat_panel.1.chat_sms1(Clone)"));
-            start.Get<PlayerClient>("PlayerClient").chatls = "Bob";
-            start.Do("type PlayerClient.InputFiledLs секрет", "click PlayerClient.SendMsgChatLs");
-            PlayerIOClient.Message ls = bob.Next("ChatLs");
-            Assert.Equal("секрет", ls.GetString(1));
-            Assert.Equal("Bob", ls.GetString(5));
             bob.Send("ChatLs", "ответ", "Player");
             Assert.True(start.Until(() => start.Get<GameObject>("PlayerClient.chat_panel.2").transform.childCount == 1));
             Assert.Equal("Bob", start.Show("PlayerClient.chat_panel.2.chat_sms(Clone).chats.komy_nik"));
+            start.Do("click PlayerClient.chat_panel.2.chat_sms(Clone).chats.menu", "type PlayerClient.InputFiledLs секрет",
+                "click PlayerClient.SendMsgChatLs");
+            PlayerIOClient.Message ls = bob.Next("ChatLs");
+            Assert.Equal("секрет", ls.GetString(1));
+            Assert.Equal("Bob", ls.GetString(5));
         }
     }
 
@@ -276,6 +276,7 @@ public class RoomJobsTests
             {
                 start.Do("click PlayerClient._smots." + k + ".smot.InOff");
                 Assert.Equal("False", start.Show("PlayerClient._smots." + k + ".smot.odets"));
+                Assert.False(start.Get<Image>("PlayerClient._smots." + k + ".smot.smots.Image").enabled);
             }
             start.Received("InventorySendItem1false i:7 i:7");
             Assert.False(start.Get<inventorye>("inventorye").inv7b);
