@@ -241,6 +241,7 @@ public class Clients : MonoBehaviour
 			// and s[6] are the last move direction.
 			if(s[1] != _loadPlayer.nik){
 			var _player = GameObject.Find("Player_" + s[1]);
+			if(_player == null) break;
 			
 			string[] _move_xA;
 			string[] _move_yA;
@@ -266,15 +267,15 @@ public class Clients : MonoBehaviour
 			if(_AndroidIsWindows == "android" && s[2] == "windows"){
 			_move_xA = s[3].Split(new char[] { ',' });
 			_move_yA = s[4].Split(new char[] { ',' });
-			_move_x_r = _move_xA[0] +"."+ _move_xA[1];
-			_move_y_r = _move_yA[0] +"."+ _move_yA[1];
+			_move_x_r = string.Join(".", _move_xA);
+			_move_y_r = string.Join(".", _move_yA);
 			_player.transform.position = new Vector3(float.Parse(_move_x_r), float.Parse(_move_y_r), 0);
 			
 			
 			_move_xAxis = s[5].Split(new char[] { ',' });
 			_move_yAxis = s[6].Split(new char[] { ',' });
-			_move_xAxis_r = _move_xAxis[0] +"."+ _move_xAxis[1];
-			_move_yAxis_r = _move_yAxis[0] +"."+ _move_yAxis[1];
+			_move_xAxis_r = string.Join(".", _move_xAxis);
+			_move_yAxis_r = string.Join(".", _move_yAxis);
 			_player.GetComponent<PlayerController>().lastMove = new Vector2(float.Parse(_move_xAxis_r), float.Parse(_move_yAxis_r)); 
 			_player.GetComponent<PlayerController>().moving_android();
 			}
@@ -283,15 +284,15 @@ public class Clients : MonoBehaviour
 			if(_AndroidIsWindows == "windows" && s[2] == "android"){
 			_move_xA = s[3].Split(new char[] { '.' });
 			_move_yA = s[4].Split(new char[] { '.' });
-			_move_x_r = _move_xA[0] +","+ _move_xA[1];
-			_move_y_r = _move_yA[0] +","+ _move_yA[1];
+			_move_x_r = string.Join(",", _move_xA);
+			_move_y_r = string.Join(",", _move_yA);
 			_player.transform.position = new Vector3(float.Parse(_move_x_r), float.Parse(_move_y_r), 0);
 			
 			
 			_move_xAxis = s[5].Split(new char[] { '.' });
 			_move_yAxis = s[6].Split(new char[] { '.' });
-			_move_xAxis_r = _move_xAxis[0] +","+ _move_xAxis[1];
-			_move_yAxis_r = _move_yAxis[0] +","+ _move_yAxis[1];
+			_move_xAxis_r = string.Join(",", _move_xAxis);
+			_move_yAxis_r = string.Join(",", _move_yAxis);
 			_player.GetComponent<PlayerController>().lastMove = new Vector2(float.Parse(_move_xAxis_r), float.Parse(_move_yAxis_r)); 
 			_player.GetComponent<PlayerController>().moving_android();
 			}

@@ -73,6 +73,10 @@ public class Inventory : MonoBehaviour {
                 {
                     slot[int.Parse(slot_droped[0]) - 1].GetComponent<artinventory>().Item_infa = "Петомец: " + slot_droped[3];
                 }
+                else
+                {
+                    slot[int.Parse(slot_droped[0]) - 1].GetComponent<artinventory>().Item_infa = string.Empty;
+                }
        
             }
         }

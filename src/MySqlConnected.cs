@@ -42,7 +42,7 @@ public class MySqlConnected : MonoBehaviour
 
     public void readMySql()
     {
-        MySqlConnection mySqlConnection = new MySqlConnection(pathsql);
+        using MySqlConnection mySqlConnection = new MySqlConnection(pathsql);
         MySqlCommand myCommand = new MySqlCommand("SELECT * FROM accounts WHERE 1;");
         myCommand.Connection = mySqlConnection;
         mySqlConnection.Open();
@@ -63,7 +63,7 @@ public class MySqlConnected : MonoBehaviour
 
     public void setMySql()
     {
-        MySqlConnection mySqlConnection = new MySqlConnection(pathsql);
+        using MySqlConnection mySqlConnection = new MySqlConnection(pathsql);
         MySqlCommand myCommand = new MySqlCommand("INSERT INTO `accounts`( `Username`, `Password`, `Email`) VALUES ('TestMysql','TestMysql','1');");
         myCommand.Connection = mySqlConnection;
         mySqlConnection.Open();

@@ -1103,11 +1103,11 @@ public class PlayerClient : MonoBehaviour
                         }
                         else if (_Info_.StatusGrup == 1)
                         {
-                            o1.GetComponent<PlayerController>().NIK.color = new Color(0f, 191f, 255f);
+                            o1.GetComponent<PlayerController>().NIK.color = new Color(0f, 191f / 255f, 255f / 255f);
                         }
                         else if (_Info_.StatusGrup == 2)
                         {
-                            o1.GetComponent<PlayerController>().NIK.color = new Color(255f, 215f, 0f);
+                            o1.GetComponent<PlayerController>().NIK.color = new Color(255f / 255f, 215f / 255f, 0f);
                         }
                         else if (_Info_.StatusGrup == 3)
                         {
@@ -1142,11 +1142,11 @@ public class PlayerClient : MonoBehaviour
                                 }
                                 else if (_Info.StatusGrup == 1)
                                 {
-                                    o.GetComponent<PlayerController>().NIK.color = new Color(0f, 191f, 255f);
+                                    o.GetComponent<PlayerController>().NIK.color = new Color(0f, 191f / 255f, 255f / 255f);
                                 }
                                 else if (_Info.StatusGrup == 2)
                                 {
-                                    o.GetComponent<PlayerController>().NIK.color = new Color(255f, 215f, 0f);
+                                    o.GetComponent<PlayerController>().NIK.color = new Color(255f / 255f, 215f / 255f, 0f);
                                 }
                                 else if (_Info.StatusGrup == 3)
                                 {
@@ -1162,6 +1162,7 @@ public class PlayerClient : MonoBehaviour
                 case "Move":
                     Debug.Log("User Move: " + m.GetString(0) + "New Position: " + m.GetFloat(1) + " : " + m.GetFloat(2) + " : " + m.GetFloat(3));
                     var P = GameObject.Find("Player_" + m.GetString(0));
+                    if (P == null) break;
                     if (_Info_.UserNikName != m.GetString(0))
                     {
                         var Pos = new Vector3(m.GetFloat(1), m.GetFloat(2), m.GetFloat(3));

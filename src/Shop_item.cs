@@ -39,6 +39,7 @@ public class Shop_item : MonoBehaviour
 	{
         if (itemid > 0)
         {
+            nadet.GetComponent<Button>().onClick.RemoveAllListeners();
             nadet.GetComponent<Button>().onClick.AddListener(() =>
             {
                 sett();

@@ -31,7 +31,7 @@ public class UserObjectController : MonoBehaviour
         _myTransform = transform;
     }
 
-    void FixedUpdate()
+    void Update()
     {
         if (IsMain) //Если это мой персонаж
             if (_managerClient != null) //Если компонент обнаружен на сцене

@@ -42,6 +42,7 @@ public class artinventory : MonoBehaviour
 	public void button(){
 	// Only slots with itemid above 0 open the menu; clicking an empty slot does nothing.
 	if(itemid > 0){
+	nadet.GetComponent<Button>().onClick.RemoveAllListeners();
 	nadet.GetComponent<Button>().onClick.AddListener(() =>{
 	                    sett();
 	});

@@ -108,12 +108,13 @@ public class ferma : MonoBehaviour
     }
     public void Plants() //Plants
     {
-        if (fermaSlotStatusN[0] == 0)
+        if (fermaSlotStatusN[0] != 1 || semena < 1)
         {
             return;
         }
         else
         {
+            semena = semena - 1;
             PlantTimerDown = PlantTimer;
             PlantN[0].GetComponent<CanvasGroup>().alpha = 1;
         }
@@ -130,11 +131,13 @@ public class ferma : MonoBehaviour
     //Buy:
     public void buySemena()
     {
+        if (gold < 100) return;
         gold = gold - 100;
         semena = 1;
     }
     public void buyBUt()
     {
+        if (gold < 10000) return;
         BlockSlotN[0] = false;
         gold = gold - 10000;
         buy.GetComponent<CanvasGroup>().alpha = 0;
@@ -143,7 +146,7 @@ public class ferma : MonoBehaviour
     }
     public void buyDog1()
     {
-        if (!buyDog)
+        if (!buyDog && gold >= 10000)
         {
             dog1.SetActive(true);
             korm.SetActive(true);
@@ -157,7 +160,7 @@ public class ferma : MonoBehaviour
     }
     public void buyDog2()
     {
-        if (!buyDog)
+        if (!buyDog && gold >= 10000)
         {
             dog2.SetActive(true);
             korm.SetActive(true);
@@ -223,6 +226,9 @@ public class ferma : MonoBehaviour
             Plant2TimerDown = 0;
             plantsStatusSlotTrue[0] = false;
             plantsSlotN[0].GetComponent<CanvasGroup>().alpha = 0;
+            growthStatusN[0] = 0;
+            growthSlotN[0].GetComponent<CanvasGroup>().alpha = 0;
+            fermaSlotStatusN[0] = 0;
         }
         if (TickerTimerDown > 0)
         {
@@ -274,6 +280,9 @@ public class ferma : MonoBehaviour
         }
         if (ROST3TimerDown < 0)
         {
+            plantsStatusSlotTrue[0] = true;
+            plantsSlotN[0].GetComponent<CanvasGroup>().alpha = 1;
+            ROST3TimerDown = 0;
             return;
         }
     }

@@ -208,11 +208,11 @@ public class loadPlayer : MonoBehaviour
         }
         else if (int.Parse(Player[30]) == 1)
         {//голубой
-            Play.GetComponent<PlayerController>().NIK.color = new Color(0, 191, 255);
+            Play.GetComponent<PlayerController>().NIK.color = new Color(0, 191 / 255f, 255 / 255f);
         }
         else if (int.Parse(Player[30]) == 2)
         {//желтый
-            Play.GetComponent<PlayerController>().NIK.color = new Color(255, 215, 0);
+            Play.GetComponent<PlayerController>().NIK.color = new Color(255 / 255f, 215 / 255f, 0);
         }
         else if (int.Parse(Player[30]) == 3)
         {//розовый
@@ -247,11 +247,11 @@ public class loadPlayer : MonoBehaviour
         }
         else if (int.Parse(Player[30]) == 1)
         {//голубой
-            player.GetComponent<PlayerController>().NIK.color = new Color(0, 191, 255);
+            player.GetComponent<PlayerController>().NIK.color = new Color(0, 191 / 255f, 255 / 255f);
         }
         else if (int.Parse(Player[30]) == 2)
         {//желтый
-            player.GetComponent<PlayerController>().NIK.color = new Color(255, 215, 0);
+            player.GetComponent<PlayerController>().NIK.color = new Color(255 / 255f, 215 / 255f, 0);
         }
         else if (int.Parse(Player[30]) == 3)
         {//розовый

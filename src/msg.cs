@@ -32,7 +32,7 @@ public class msg : MonoBehaviour {
     void Start() {
         opend.SetActive(false);
         var menus = GameObject.Find("меню_онлайн");
-        menu = menus;
+        if (menus != null) menu = menus;
         menu.SetActive(false);
         menu.GetComponent<Button>().onClick.AddListener(() => { test2(); });
 

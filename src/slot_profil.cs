@@ -51,6 +51,7 @@ public class slot_profil : MonoBehaviour
     {
         if (itemid > 0)
         {
+            snat.GetComponent<Button>().onClick.RemoveAllListeners();
             snat.GetComponent<Button>().onClick.AddListener(delegate { sett(); });
         }
 

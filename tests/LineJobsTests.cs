@@ -141,6 +141,8 @@ public class LineJobsTests
             Assert.Equal("windows", move[2]);
             Assert.True(float.Parse(move[3]) > 0);
             Assert.True(float.Parse(bob.Next("moving_online|Anna|").Split('|')[3]) > float.Parse(move[3]));
+            bob.Send("moving_online|android|3|0|1|0");
+            Assert.True(start.Until(() => GameObject.Find("Player_Bob").transform.position == new Vector3(3, 0, 0)));
             bob.Send("moving_online|windows|3.5|2|0|-1");
             Assert.True(start.Until(() => GameObject.Find("Player_Bob").transform.position == new Vector3(3.5f, 2, 0)));
             Animator hair = start.Get<Animator>("Player_Bob.PlayerController._hairstyle");
@@ -237,23 +239,31 @@ public class LineJobsTests
             LineServer.Character hero = start.Server.accounts[0].Slots[0];
             hero.Inventory[0] = LineServer.Stock[0];
             hero.Inventory[1] = LineServer.Stock[4];
+            hero.Inventory[2] = LineServer.Stock[1];
             start.Do("click Inventory.inv_start");
             start.Shows("Inventory.slot.0.artinventory.Item_name", "Медные наплечники");
             Assert.Contains("Комплект: медь1", start.Show("Inventory.slot.0.artinventory.Item_infa"));
             start.Do("click Inventory.slot.1.artinventory.button", "click Inventory.slot.1.artinventory.nadet");
             start.Shows("msg", "active=True Ваш уровень слишком маленький");
-            start.Do("click Inventory.slot.0.artinventory.button", "click Inventory.slot.0.artinventory.nadet");
+            start.Do("click Inventory.slot.2.artinventory.button", "click Inventory.slot.0.artinventory.button",
+                "click Inventory.slot.0.artinventory.nadet");
             start.Shows("Inventory.slot.0.artinventory.itemid", "0", 4);
+            Assert.Equal("Медный нагрудник", hero.Inventory[2].Name);
             start.Do("click Inventory.inv_startProfil");
             start.Shows("Inventory.Playerslot.0.slot_profil.Item_name", "Медные наплечники");
             start.Shows("loadPlayer.pdef", "3");
+            hero.Equip[1] = LineServer.Stock[1];
+            start.Do("click Inventory.inv_startProfil");
+            start.Shows("Inventory.Playerslot.1.slot_profil.Item_name", "Медный нагрудник");
             start.Do("click Inventory.Playerslot.0.slot_profil.button1", "click Inventory.Playerslot.0.slot_profil.infa",
                 "click Inventory.Playerslot.0.slot_profil.Name");
             Assert.Equal("active=True", start.Show("Inventory.Playerslot.0.slot_profil.menuPanel"));
             Assert.StartsWith("Класс: shoulders", start.Show("Inventory.Playerslot.0.slot_profil.infatext"));
-            start.Do("click Inventory.Playerslot.0.slot_profil.button", "click Inventory.Playerslot.0.slot_profil.snat");
+            start.Do("click Inventory.Playerslot.1.slot_profil.button", "click Inventory.Playerslot.0.slot_profil.button",
+                "click Inventory.Playerslot.0.slot_profil.snat");
             start.Shows("Inventory.Playerslot.0.slot_profil.itemid", "0", 4);
             Assert.Equal("Медные наплечники", hero.Inventory[0].Name);
+            Assert.Equal("Медный нагрудник", hero.Equip[1].Name);
         }
     }
 
@@ -271,10 +281,11 @@ public class LineJobsTests
             Assert.Equal("80", start.Show("Shop.slot.1.Shop_item.buy"));
             start.Do("click Shop.slot.5.Shop_item.button", "click Shop.slot.5.Shop_item.nadet");
             start.Shows("msg", "active=True Не достаточно денег");
-            start.Do("click Shop.slot.1.Shop_item.button", "click Shop.slot.1.Shop_item.nadet");
+            start.Do("click Shop.slot.3.Shop_item.button", "click Shop.slot.1.Shop_item.button", "click Shop.slot.1.Shop_item.nadet");
             start.Shows("msg", "active=True Куплено");
             start.Shows("Shop.money", "420", 4);
             Assert.Equal("Медный нагрудник", start.Server.accounts[0].Slots[0].Inventory[0].Name);
+            Assert.Null(start.Server.accounts[0].Slots[0].Inventory[1]);
             for (int i = 0; i < 35; i++) start.Server.accounts[0].Slots[0].Inventory[i] = LineServer.Stock[0];
             start.Do("click Shop.slot.0.Shop_item.button", "click Shop.slot.0.Shop_item.nadet");
             start.Shows("msg", "active=True Нету места в инвентаре");

@@ -162,12 +162,23 @@ public class LocalJobsTests
             start.Get<ferma>("ferma").ROST1TimerDown = 0.1f;
             start.Shows("ferma.growthStatusN.0", "2");
             Assert.Equal("Золото : 9900", start.Show("ferma.goldUi"));
-            start.Do("click ferma.Sobrat", "wait 0.2");
+            start.Get<ferma>("ferma").ROST2TimerDown = 0.1f;
+            start.Shows("ferma.growthStatusN.0", "3");
+            start.Get<ferma>("ferma").ROST3TimerDown = 0.1f;
+            start.Shows("ferma.plantsSlotN.0.CanvasGroup", "alpha=1 interactable=True");
+            start.Do("click ferma.Sobrat");
+            Assert.Equal("alpha=1 interactable=True", start.Show("ferma.Plant2N.0.CanvasGroup"));
+            start.Shows("ferma.growthSlotN.0.CanvasGroup", "alpha=0 interactable=True");
             Assert.Equal("alpha=0 interactable=True", start.Show("ferma.Plant2N.0.CanvasGroup"));
+            Assert.Equal("alpha=0 interactable=True", start.Show("ferma.plantsSlotN.0.CanvasGroup"));
+            Assert.Equal("0 0", start.Show("ferma.growthStatusN.0") + " " + start.Show("ferma.fermaSlotStatusN.0"));
+            start.Do("click ferma.buyDog2");
+            Assert.Equal("active=False", start.Show("ferma.dog2"));
+            start.Get<ferma>("ferma").gold = 10000;
             start.Do("click ferma.buyDog2", "click ferma.buyDog1");
             Assert.Equal("active=True", start.Show("ferma.dog2"));
             Assert.Equal("active=False", start.Show("ferma.dog1"));
-            Assert.Equal("-100", start.Show("ferma.gold"));
+            Assert.Equal("0", start.Show("ferma.gold"));
         }
     }
 
@@ -216,6 +227,8 @@ public class LocalJobsTests
             Assert.Equal(new Color(1, 1, 1, 0.5f).ToString(), start.Get<MeshRenderer>("Map.Tiles.glass.MeshRenderer").propertyBlock.colors["_Color"].ToString());
             Assert.True(start.Until(() => water.enabled, 2));
             Assert.True(start.Until(() => !water.enabled, 2));
+            start.Get<TileAnimator>("Map.Tiles.water.TileAnimator").TotalAnimationTime = 0;
+            Assert.True(System.Threading.Tasks.Task.Run(() => start.Game.Frame()).Wait(2000), "the frame never ends");
             StringWriter log = new StringWriter();
             TextWriter was = System.Console.Out;
             System.Console.SetOut(log);

@@ -59,6 +59,7 @@ public class RoomJobsTests
             Assert.Equal("Player", start.Show("PlayerClient._StatusText.0"));
             Assert.Equal("Player", start.Show("PlayerClient.userPObj.Player.msg.username"));
             Assert.True(start.Get<PlayerController>("Player_Player.PlayerController").IsMain);
+            start.Get<GameObject>("PlayerClient.panelOnline").SetActive(false); // the online window is closed when Player2 comes
             using (var bob = new RoomPeer(start.Room.Port, "Player"))
             {
                 bob.Send("online");
@@ -166,7 +167,8 @@ public class RoomJobsTests
         {
             bob.Send("online");
             start.Shows("PlayerClient.userPObj.Bob.msg.username", "Bob");
-            start.Do("click PlayerClient.Spawn");
+            bob.Send("Move", 5f, 5f, 0f);
+            start.Do("wait 0.2", "click PlayerClient.Spawn");
             Assert.True(start.Until(() => GameObject.Find("Player_Bob") != null));
             start.Do("mouse 500 200");
             start.Received("Move f:1 f:0 f:-1");

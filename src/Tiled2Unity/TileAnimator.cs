@@ -33,7 +33,7 @@ namespace Tiled2Unity
             // The timer wraps by repeated subtraction. For example, with TotalAnimationTime 1.0,
             // StartTime 0.25 and Duration 0.25, a timer of 1.3 becomes 0.3 and the tile is
             // visible.
-            while (this.timer > this.TotalAnimationTime)
+            while (this.TotalAnimationTime > 0 && this.timer > this.TotalAnimationTime)
             {
                 this.timer -= this.TotalAnimationTime;
             }
