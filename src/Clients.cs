@@ -309,11 +309,11 @@ public class Clients : MonoBehaviour
 			case "ChatWorld":
 			// World chat fields are s[1] nick, s[2] text, s[3] floor, s[4] hairstyle and s[5] lvl.
 			// chat() reads them back from _ChatAll, so they must be set first.
-			_ChatAll.text = "" + s[2];
-			_ChatAll.nik = "" + s[1];
-			_ChatAll.floor = "" + s[3];
-			_ChatAll.hairstyle = "" + s[4];
-			_ChatAll.lvl = "" + s[5];
+			_ChatAll.text = s[2];
+			_ChatAll.nik = s[1];
+			_ChatAll.floor = s[3];
+			_ChatAll.hairstyle = s[4];
+			_ChatAll.lvl = s[5];
 			_ChatAll.chat();
 			break;
 			
@@ -329,11 +329,11 @@ public class Clients : MonoBehaviour
 			// when the recipient equals this player's nick, with text, floor, hairstyle and lvl in
 			// s[3] to s[6].
 			if(s[2] == _loadPlayer.nik){
-			_ChatAll.nik = "" + s[1];
-			_ChatAll.text = "" + s[3];
-			_ChatAll.floor = "" + s[4];
-			_ChatAll.hairstyle = "" + s[5];
-			_ChatAll.lvl = "" + s[6];
+			_ChatAll.nik = s[1];
+			_ChatAll.text = s[3];
+			_ChatAll.floor = s[4];
+			_ChatAll.hairstyle = s[5];
+			_ChatAll.lvl = s[6];
 			_ChatAll.ChatLs();
 			}
 			break;
@@ -381,7 +381,7 @@ public class Clients : MonoBehaviour
 				_pet.mp_new, _pet.force_new, _pet.magic_new, _pet.buff_new,
 				_pet.lov_new, _pet.pet_rost, _pet.pet_max_exp, _pet.pet_cur_exp,
 				_pet.pet_kill, _pet.pet_haracter)) break;
-			_pet.PetNicks[petid] = ""+ s[1];
+			_pet.PetNicks[petid] = s[1];
 			_pet.PetIds[petid] = pv[2];
 			_pet.PetPvpFlags[petid] = pv[3];
 			_pet.PetLevels[petid] = pv[4];
@@ -403,11 +403,11 @@ public class Clients : MonoBehaviour
 			_pet.buff_new[petid] = pv[20];
 			_pet.lov_new[petid] = pv[21];
 			// s[1], s[22] and s[26] are stored as strings; every other field comes from pv.
-			_pet.pet_rost[petid] = ""+s[22];
+			_pet.pet_rost[petid] = s[22];
 			_pet.pet_max_exp[petid] = pv[23];
 			_pet.pet_cur_exp[petid] = pv[24];
 			_pet.pet_kill[petid] = pv[25];
-			_pet.pet_haracter[petid] = ""+s[26];
+			_pet.pet_haracter[petid] = s[26];
 			break;
 			
 			case "pet_update":

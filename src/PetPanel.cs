@@ -329,9 +329,9 @@ public class PetPanel : MonoBehaviour
             // the division finite when max is 0 and leaves a full pet just under 1: 100 / 100.1 ≈
             // 0.999.
             if (BarHp != null)
-                BarHp.fillAmount = Mathf.Lerp(BarHp.fillAmount, (float)pet_cur_hp[0] / ((float)pet_max_hp[0] + 0.1f), Time.deltaTime * 2);
+                BarHp.fillAmount = Mathf.Lerp(BarHp.fillAmount, pet_cur_hp[0] / (pet_max_hp[0] + 0.1f), Time.deltaTime * 2);
             if (BarMp != null)
-                BarMp.fillAmount = Mathf.Lerp(BarMp.fillAmount, (float)pet_cur_mp[0] / ((float)pet_max_mp[0] + 0.1f), Time.deltaTime * 2);
+                BarMp.fillAmount = Mathf.Lerp(BarMp.fillAmount, pet_cur_mp[0] / (pet_max_mp[0] + 0.1f), Time.deltaTime * 2);
             BarLvl.text = PetLevels[0].ToString();
            
         }
@@ -349,9 +349,9 @@ public class PetPanel : MonoBehaviour
                 pet_obj_pvp[3].SetActive(false);
                 BarPet.SetActive(true);
                 if (BarHp != null)
-                    BarHp.fillAmount = Mathf.Lerp(BarHp.fillAmount, (float)pet_cur_hp[1] / ((float)pet_max_hp[1] + 0.1f), Time.deltaTime * 2);
+                    BarHp.fillAmount = Mathf.Lerp(BarHp.fillAmount, pet_cur_hp[1] / (pet_max_hp[1] + 0.1f), Time.deltaTime * 2);
                 if (BarMp != null)
-                    BarMp.fillAmount = Mathf.Lerp(BarMp.fillAmount, (float)pet_cur_mp[1] / ((float)pet_max_mp[1] + 0.1f), Time.deltaTime * 2);
+                    BarMp.fillAmount = Mathf.Lerp(BarMp.fillAmount, pet_cur_mp[1] / (pet_max_mp[1] + 0.1f), Time.deltaTime * 2);
                 BarLvl.text = PetLevels[1].ToString();
                 
             }
@@ -369,9 +369,9 @@ public class PetPanel : MonoBehaviour
                 BarPet.SetActive(true);
 
                 if (BarHp != null)
-                    BarHp.fillAmount = Mathf.Lerp(BarHp.fillAmount, (float)pet_cur_hp[2] / ((float)pet_max_hp[2] + 0.1f), Time.deltaTime * 2);
+                    BarHp.fillAmount = Mathf.Lerp(BarHp.fillAmount, pet_cur_hp[2] / (pet_max_hp[2] + 0.1f), Time.deltaTime * 2);
                 if (BarMp != null)
-                    BarMp.fillAmount = Mathf.Lerp(BarMp.fillAmount, (float)pet_cur_mp[2] / ((float)pet_max_mp[2] + 0.1f), Time.deltaTime * 2);
+                    BarMp.fillAmount = Mathf.Lerp(BarMp.fillAmount, pet_cur_mp[2] / (pet_max_mp[2] + 0.1f), Time.deltaTime * 2);
                 BarLvl.text = PetLevels[2].ToString();
                
             }
@@ -389,9 +389,9 @@ public class PetPanel : MonoBehaviour
                 pet_obj_pvp[3].SetActive(true);
                 BarPet.SetActive(true);
                 if (BarHp != null)
-                    BarHp.fillAmount = Mathf.Lerp(BarHp.fillAmount, (float)pet_cur_hp[3] / ((float)pet_max_hp[3] + 0.1f), Time.deltaTime * 2);
+                    BarHp.fillAmount = Mathf.Lerp(BarHp.fillAmount, pet_cur_hp[3] / (pet_max_hp[3] + 0.1f), Time.deltaTime * 2);
                 if (BarMp != null)
-                    BarMp.fillAmount = Mathf.Lerp(BarMp.fillAmount, (float)pet_cur_mp[3] / ((float)pet_max_mp[3] + 0.1f), Time.deltaTime * 2);
+                    BarMp.fillAmount = Mathf.Lerp(BarMp.fillAmount, pet_cur_mp[3] / (pet_max_mp[3] + 0.1f), Time.deltaTime * 2);
                 BarLvl.text = PetLevels[3].ToString();
 
             }
@@ -435,9 +435,9 @@ public class PetPanel : MonoBehaviour
             pet_lvl_text[0].text = PetLevels[0].ToString();
            pet_nik_text[0].text = PetNicks[0];
             pet_hp_text[0].text = pet_cur_hp[0].ToString();
-            pet_hp_bar[0].fillAmount = Mathf.Lerp(pet_hp_bar[0].fillAmount, (float)pet_cur_hp[0]/((float)pet_max_hp[0]+0.1f), Time.deltaTime * 2);
+            pet_hp_bar[0].fillAmount = Mathf.Lerp(pet_hp_bar[0].fillAmount, pet_cur_hp[0]/(pet_max_hp[0]+0.1f), Time.deltaTime * 2);
             pet_mp_text[0].text = pet_cur_mp[0].ToString();
-            pet_mp_bar[0].fillAmount = Mathf.Lerp(pet_mp_bar[0].fillAmount, (float)pet_cur_mp[0] / ((float)pet_max_mp[0]+0.1f), Time.deltaTime * 2);
+            pet_mp_bar[0].fillAmount = Mathf.Lerp(pet_mp_bar[0].fillAmount, pet_cur_mp[0] / (pet_max_mp[0]+0.1f), Time.deltaTime * 2);
         }
         if (PetIds[1] >= 1)
         {
@@ -447,9 +447,9 @@ public class PetPanel : MonoBehaviour
             pet_lvl_text[1].text = PetLevels[1].ToString();
             pet_nik_text[1].text = PetNicks[1];
             pet_hp_text[1].text = pet_cur_hp[1].ToString();
-            pet_hp_bar[1].fillAmount = Mathf.Lerp(pet_hp_bar[1].fillAmount, (float)pet_cur_hp[1] / ((float)pet_max_hp[1] + 0.1f), Time.deltaTime * 2);
+            pet_hp_bar[1].fillAmount = Mathf.Lerp(pet_hp_bar[1].fillAmount, pet_cur_hp[1] / (pet_max_hp[1] + 0.1f), Time.deltaTime * 2);
             pet_mp_text[1].text = pet_cur_mp[1].ToString();
-            pet_mp_bar[1].fillAmount = Mathf.Lerp(pet_mp_bar[1].fillAmount, (float)pet_cur_mp[1] / ((float)pet_max_mp[1] + 0.1f), Time.deltaTime * 2);
+            pet_mp_bar[1].fillAmount = Mathf.Lerp(pet_mp_bar[1].fillAmount, pet_cur_mp[1] / (pet_max_mp[1] + 0.1f), Time.deltaTime * 2);
         }
         if (PetIds[2] >= 1)
         {
@@ -459,9 +459,9 @@ public class PetPanel : MonoBehaviour
             pet_lvl_text[2].text = PetLevels[2].ToString();
             pet_nik_text[2].text = PetNicks[2];
             pet_hp_text[2].text = pet_cur_hp[2].ToString();
-            pet_hp_bar[2].fillAmount = Mathf.Lerp(pet_hp_bar[2].fillAmount, (float)pet_cur_hp[2] / ((float)pet_max_hp[2] + 0.1f), Time.deltaTime * 2);
+            pet_hp_bar[2].fillAmount = Mathf.Lerp(pet_hp_bar[2].fillAmount, pet_cur_hp[2] / (pet_max_hp[2] + 0.1f), Time.deltaTime * 2);
             pet_mp_text[2].text = pet_cur_mp[2].ToString();
-            pet_mp_bar[2].fillAmount = Mathf.Lerp(pet_mp_bar[2].fillAmount, (float)pet_cur_mp[2] / ((float)pet_max_mp[2] + 0.1f), Time.deltaTime * 2);
+            pet_mp_bar[2].fillAmount = Mathf.Lerp(pet_mp_bar[2].fillAmount, pet_cur_mp[2] / (pet_max_mp[2] + 0.1f), Time.deltaTime * 2);
         }
         if (PetIds[3] >= 1)
         {
@@ -471,9 +471,9 @@ public class PetPanel : MonoBehaviour
             pet_lvl_text[3].text = PetLevels[3].ToString();
             pet_nik_text[3].text = PetNicks[3];
             pet_hp_text[3].text = pet_cur_hp[3].ToString();
-            pet_hp_bar[3].fillAmount = Mathf.Lerp(pet_hp_bar[3].fillAmount, (float)pet_cur_hp[3] / ((float)pet_max_hp[3] + 0.1f), Time.deltaTime * 2);
+            pet_hp_bar[3].fillAmount = Mathf.Lerp(pet_hp_bar[3].fillAmount, pet_cur_hp[3] / (pet_max_hp[3] + 0.1f), Time.deltaTime * 2);
             pet_mp_text[3].text = pet_cur_mp[3].ToString();
-            pet_mp_bar[3].fillAmount = Mathf.Lerp(pet_mp_bar[3].fillAmount, (float)pet_cur_mp[3] / ((float)pet_max_mp[3] + 0.1f), Time.deltaTime * 2);
+            pet_mp_bar[3].fillAmount = Mathf.Lerp(pet_mp_bar[3].fillAmount, pet_cur_mp[3] / (pet_max_mp[3] + 0.1f), Time.deltaTime * 2);
         }
 
     }

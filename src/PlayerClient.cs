@@ -588,8 +588,8 @@ public class PlayerClient : MonoBehaviour
                     _t2.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
                     _t2.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
 
-                    _t2.GetComponent<mail>().username.GetComponent<Text>().text = string.Empty + m.GetString(0);
-                    _t2.GetComponent<mail>().data.GetComponent<Text>().text = string.Empty + m.GetString(1);
+                    _t2.GetComponent<mail>().username.GetComponent<Text>().text = m.GetString(0);
+                    _t2.GetComponent<mail>().data.GetComponent<Text>().text = m.GetString(1);
                     _t2.GetComponent<mail>()._mail = m.GetBoolean(2);
                     _t2.GetComponent<mail>().text = m.GetString(3);
                     _t2.GetComponent<mail>().id = m.GetInt(4);
@@ -999,12 +999,12 @@ public class PlayerClient : MonoBehaviour
                     _objectPanel[0].SetActive(false);
                     _objectPanel[5].SetActive(true);
 
-                    GameObject _t18 = GameObject.Find(string.Empty + m.GetString(1));
+                    GameObject _t18 = GameObject.Find(m.GetString(1));
                     Destroy(_t18);
                     break;
 
                 case "OldLogin1":
-                    GameObject _t19 = GameObject.Find(string.Empty + m.GetString(1));
+                    GameObject _t19 = GameObject.Find(m.GetString(1));
                     Destroy(_t19);
                     break;
 
@@ -1197,7 +1197,7 @@ public class PlayerClient : MonoBehaviour
                     UnityEngine.Debug.Log("dis: " + m.GetString(0));
                     GameObject P2 = GameObject.Find("Player_" + m.GetString(0));
                     Destroy(P2);
-                    GameObject T2 = GameObject.Find(string.Empty + m.GetString(0));
+                    GameObject T2 = GameObject.Find(m.GetString(0));
                     Destroy(T2);
                     break;
 

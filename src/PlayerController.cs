@@ -76,15 +76,15 @@ public class PlayerController : MonoBehaviour
      {
         if(_Image_control == null)
         {
-            _Image_control = GameObject.FindGameObjectWithTag("Image_control").GetComponent<Image_control>() as Image_control;
+            _Image_control = GameObject.FindGameObjectWithTag("Image_control").GetComponent<Image_control>();
         }
         if(_client == null)
         {
-            _client = GameObject.FindGameObjectWithTag("miniyu_tcp").GetComponent<Clients>() as Clients;
+            _client = GameObject.FindGameObjectWithTag("miniyu_tcp").GetComponent<Clients>();
         }
         if(_npc == null)
         {
-            _npc = GameObject.FindGameObjectWithTag("miniyu_tcp").GetComponent<Npc>() as Npc;
+            _npc = GameObject.FindGameObjectWithTag("miniyu_tcp").GetComponent<Npc>();
         }
      }
     void FixedUpdate()

@@ -38,7 +38,7 @@ public class SaveProfil : MonoBehaviour
 
                 if(GameObject.Find("profil_"+sv.login[i]) == null)
                 {
-                    GameObject objs = Instantiate(obj) as GameObject;
+                    GameObject objs = Instantiate(obj);
                     objs.transform.parent = objpaste.transform;
                     objs.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
                     objs.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);

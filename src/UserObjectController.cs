@@ -100,7 +100,7 @@ public class UserObjectController : MonoBehaviour
     {
         if (MoveTarget == null) 
         {
-            GameObject _Target = Instantiate(Point) as GameObject;
+            GameObject _Target = Instantiate(Point);
             _Target.transform.position = Target;
             _Target.transform.rotation = Quaternion.identity;
 
@@ -115,7 +115,7 @@ public class UserObjectController : MonoBehaviour
 
             MoveTarget = null;
 
-            GameObject _Target = Instantiate(Point) as GameObject;
+            GameObject _Target = Instantiate(Point);
             _Target.transform.position = Target;
             _Target.transform.rotation = Quaternion.identity;
 

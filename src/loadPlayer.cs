@@ -189,7 +189,7 @@ public class loadPlayer : MonoBehaviour
         float y = float.Parse(Player[11]);
         GameObject player = GameObject.Find("Player_" + Player[3]);
         Destroy(player);
-        GameObject Play = (GameObject)Instantiate(_player, new Vector3(x, y, 0), Quaternion.identity);
+        GameObject Play = Instantiate(_player, new Vector3(x, y, 0), Quaternion.identity);
         Play.name = "Player_" + Player[3];
         Play.GetComponent<PlayerController>()._nik = Player[3];
         Play.GetComponent<PlayerController>().NIK.text = Player[3];
@@ -197,10 +197,10 @@ public class loadPlayer : MonoBehaviour
         Play.GetComponent<PlayerController>().hairstyle = int.Parse(Player[6]);
         Play.GetComponent<PlayerController>().clothes = int.Parse(Player[7]);
         Play.GetComponent<PlayerController>().weapon = int.Parse(Player[8]);
-        Play.GetComponent<PlayerController>().shoulders_id = Player[32].ToString();
-        Play.GetComponent<PlayerController>().bib_id = Player[33].ToString();
-        Play.GetComponent<PlayerController>().bracers_id = Player[34].ToString();
-        Play.GetComponent<PlayerController>().boots_id = Player[35].ToString();
+        Play.GetComponent<PlayerController>().shoulders_id = Player[32];
+        Play.GetComponent<PlayerController>().bib_id = Player[33];
+        Play.GetComponent<PlayerController>().bracers_id = Player[34];
+        Play.GetComponent<PlayerController>().boots_id = Player[35];
 
         if (int.Parse(Player[30]) == 0)
         {//без статуса
@@ -237,10 +237,10 @@ public class loadPlayer : MonoBehaviour
         player.GetComponent<PlayerController>().hairstyle = int.Parse(Player[6]);
         player.GetComponent<PlayerController>().clothes = int.Parse(Player[7]);
         player.GetComponent<PlayerController>().weapon = int.Parse(Player[8]);
-        player.GetComponent<PlayerController>().shoulders_id = Player[32].ToString();
-        player.GetComponent<PlayerController>().bib_id = Player[33].ToString();
-        player.GetComponent<PlayerController>().bracers_id = Player[34].ToString();
-        player.GetComponent<PlayerController>().boots_id = Player[35].ToString();
+        player.GetComponent<PlayerController>().shoulders_id = Player[32];
+        player.GetComponent<PlayerController>().bib_id = Player[33];
+        player.GetComponent<PlayerController>().bracers_id = Player[34];
+        player.GetComponent<PlayerController>().boots_id = Player[35];
         if (int.Parse(Player[30]) == 0)
         {//без статуса
             player.GetComponent<PlayerController>().NIK.color = new Color(255, 255, 255);

@@ -18,7 +18,7 @@ public class player_online : MonoBehaviour
             {
                 continue;
             }
-            GameObject Play = (GameObject)Instantiate(_lp._player, new Vector3(float.Parse(player[5]), float.Parse(player[6]), 0), Quaternion.identity);
+            GameObject Play = Instantiate(_lp._player, new Vector3(float.Parse(player[5]), float.Parse(player[6]), 0), Quaternion.identity);
             Play.name = "Player_" + player[0];
             Play.GetComponent<PlayerController>().IsMain = false;
             Play.GetComponent<PlayerController>()._nik = player[0];
