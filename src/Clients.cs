@@ -318,10 +318,9 @@ public class Clients : MonoBehaviour
 			break;
 			
 			case "ChatSystem":
-			var ch = _ChatAll.systemchat;
 			// Each system line is appended in yellow rich-text tags with its own newline, so the
 			// text keeps growing with every message.
-			ch.text += "<color=#ffff00>"+ s[1] +"</color>\n";
+			_ChatAll.systemchat.text += "<color=#ffff00>"+ s[1] +"</color>\n";
 			break;
 			
 			case "ChatLs":

@@ -750,10 +750,9 @@ public class PlayerClient : MonoBehaviour
                     Debug.Log(_vers);
                     break;
                 case "Text":
-                    string _sa = m.GetString(0);
                     _Text.text += m.GetString(1) + "\n\n" + m.GetString(0);
                     _url = m.GetString(2);
-                    UnityEngine.Debug.Log(_sa);
+                    UnityEngine.Debug.Log(m.GetString(0));
                     if (_ver < _vers)
                     {
                         UnityEngine.Debug.Log("Окно обновления");
@@ -999,13 +998,11 @@ public class PlayerClient : MonoBehaviour
                     _objectPanel[0].SetActive(false);
                     _objectPanel[5].SetActive(true);
 
-                    GameObject _t18 = GameObject.Find(m.GetString(1));
-                    Destroy(_t18);
+                    Destroy(GameObject.Find(m.GetString(1)));
                     break;
 
                 case "OldLogin1":
-                    GameObject _t19 = GameObject.Find(m.GetString(1));
-                    Destroy(_t19);
+                    Destroy(GameObject.Find(m.GetString(1)));
                     break;
 
                 case "Chat":
@@ -1165,11 +1162,9 @@ public class PlayerClient : MonoBehaviour
                     if (P == null) break;
                     if (_Info_.UserNikName != m.GetString(0))
                     {
-                        var Pos = new Vector3(m.GetFloat(1), m.GetFloat(2), m.GetFloat(3));
-                        P.transform.position = Pos;
+                        P.transform.position = new Vector3(m.GetFloat(1), m.GetFloat(2), m.GetFloat(3));
                         Test = P;
                         P = null;
-                        Pos = Vector3.zero;
                     }
                     else
                     {
@@ -1195,10 +1190,8 @@ public class PlayerClient : MonoBehaviour
                         }
                     }
                     UnityEngine.Debug.Log("dis: " + m.GetString(0));
-                    GameObject P2 = GameObject.Find("Player_" + m.GetString(0));
-                    Destroy(P2);
-                    GameObject T2 = GameObject.Find(m.GetString(0));
-                    Destroy(T2);
+                    Destroy(GameObject.Find("Player_" + m.GetString(0)));
+                    Destroy(GameObject.Find(m.GetString(0)));
                     break;
 
                 case "Isconnect":
@@ -1312,8 +1305,7 @@ public class PlayerClient : MonoBehaviour
         respawns = GameObject.FindGameObjectsWithTag("maild");
         respawns1 = GameObject.FindGameObjectsWithTag("maild1");
 
-        int isCountAb = GameObject.FindGameObjectsWithTag("maild").Length;
-        UnityEngine.Debug.Log(isCountAb);
+        UnityEngine.Debug.Log(respawns.Length);
         for (int i = 0; i < respawns.Length; i++)
         {
             Destroy(respawns[i]);
@@ -1837,8 +1829,7 @@ public class PlayerClient : MonoBehaviour
 
     public void delUs()
     {
-        var DUser = GameObject.Find(string.Empty + _Info_.UserNikName);
-        Destroy(DUser);
+        Destroy(GameObject.Find(string.Empty + _Info_.UserNikName));
     }
     public void versionFalse()
     {

@@ -23,24 +23,12 @@ public class Stats : MonoBehaviour
     {
         _point.text = point.ToString();
 
-        int hp_1;
-        hp_1 = hp + hp_new;
-        hptext.text = hp_1.ToString();
-        int mp_1;
-        mp_1 = mp + mp_new;
-        mptext.text = mp_1.ToString();
-        int force_1;
-        force_1 = force + force_new;
-        forcetext.text = force_1.ToString();
-        int magic_1;
-        magic_1 = magic + magic_new;
-        magictext.text = magic_1.ToString();
-        int buff_1;
-        buff_1 = buff + buff_new;
-        bufftext.text = buff_1.ToString();
-        int lov_1;
-        lov_1 = lov + lov_new;
-        lovtext.text = lov_1.ToString();
+        hptext.text = (hp + hp_new).ToString();
+        mptext.text = (mp + mp_new).ToString();
+        forcetext.text = (force + force_new).ToString();
+        magictext.text = (magic + magic_new).ToString();
+        bufftext.text = (buff + buff_new).ToString();
+        lovtext.text = (lov + lov_new).ToString();
     }
 
     public void hp_plus()

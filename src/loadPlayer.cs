@@ -187,8 +187,7 @@ public class loadPlayer : MonoBehaviour
         yostik.gameObject.SetActive(true);
         float x = float.Parse(Player[10]);
         float y = float.Parse(Player[11]);
-        GameObject player = GameObject.Find("Player_" + Player[3]);
-        Destroy(player);
+        Destroy(GameObject.Find("Player_" + Player[3]));
         GameObject Play = Instantiate(_player, new Vector3(x, y, 0), Quaternion.identity);
         Play.name = "Player_" + Player[3];
         Play.GetComponent<PlayerController>()._nik = Player[3];
@@ -228,8 +227,6 @@ public class loadPlayer : MonoBehaviour
         _update();
         _statuPanel[8].text = new_stat.ToString();
         _stats.point = int.Parse(Player[31]);
-        float x = float.Parse(Player[10]);
-        float y = float.Parse(Player[11]);
         GameObject player = GameObject.Find("Player_" + Player[3]);
         player.GetComponent<PlayerController>()._nik = Player[3];
         player.GetComponent<PlayerController>().NIK.text = Player[3];

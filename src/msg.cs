@@ -37,12 +37,9 @@ public class msg : MonoBehaviour {
         menu.GetComponent<Button>().onClick.AddListener(() => { test2(); });
 
         _send.GetComponent<Button>().onClick.AddListener(() => { sms(); });
-        var _smsN = GameObject.Find("send_nide");
-        _smsNide = _smsN;
-        var _smsN2 = GameObject.Find("nide");
-        _smsNide2 = _smsN2;
-        var _txts = GameObject.Find("send_text");
-        texts = _txts;
+        _smsNide = GameObject.Find("send_nide");
+        _smsNide2 = GameObject.Find("nide");
+        texts = GameObject.Find("send_text");
 
         _sms.SetActive(false);
 

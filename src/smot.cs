@@ -21,8 +21,7 @@ public class smot : MonoBehaviour {
         }
     }
     void Start () {
-        GameObject menu1 = GameObject.Find("меню");
-        menu = menu1;
+        menu = GameObject.Find("меню");
         sell.SetActive(false);
         sell2.SetActive(false);
         menu.SetActive(false);

@@ -559,7 +559,6 @@ public class system_pvp : MonoBehaviour
                     _pett1 = true;
                 }
 
-                int[] arr2 = { 1, 2 };
                 int ii = Random.Range(0, arr.Length);
                 if (ii == 0)
                 {
@@ -586,7 +585,6 @@ public class system_pvp : MonoBehaviour
                     _pett1 = true;
                 }
 
-                int[] arr2 = { 1, 2 };
                 int ii = Random.Range(0, arr.Length);
                 if (ii == 0)
                 {
@@ -597,7 +595,6 @@ public class system_pvp : MonoBehaviour
                     _pett2 = true;
                 }
 
-                int[] arr3 = { 1, 2 };
                 int iii = Random.Range(0, arr.Length);
                 if (iii == 0)
                 {
@@ -624,7 +621,6 @@ public class system_pvp : MonoBehaviour
                     _pett1 = true;
                 }
 
-                int[] arr2 = { 1, 2 };
                 int ii = Random.Range(0, arr.Length);
                 if (ii == 0)
                 {
@@ -635,7 +631,6 @@ public class system_pvp : MonoBehaviour
                     _pett2 = true;
                 }
 
-                int[] arr3 = { 1, 2 };
                 int iii = Random.Range(0, arr.Length);
                 if (iii == 0)
                 {
@@ -646,7 +641,6 @@ public class system_pvp : MonoBehaviour
                     _pett3 = true;
                 }
 
-                int[] arr4 = { 1, 2 };
                 int iiii = Random.Range(0, arr.Length);
                 if (iiii == 0)
                 {
