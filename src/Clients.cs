@@ -8,7 +8,6 @@
  */
 using System;
 using System.Net.Sockets;
-using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
@@ -53,7 +52,6 @@ public class Clients : MonoBehaviour
   	private StreamWriter writer;
   	private StreamReader reader;
   	
-	private static Dictionary<string, int > bt;
   	void Start()
     {
         if (socketReady) return;

@@ -2,7 +2,6 @@
  * Holds inspector-filled lists of animators and sprites for hairstyles, clothing, weapons, heads,
  * bodies, mobs and item icons, along with a grave sprite. It has no behavior.
  */
-using System.Net.Sockets;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

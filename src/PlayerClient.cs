@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
-using System.Data;
 using PlayerIOClient;
-using System.Text;
 using UnityEngine.SceneManagement;
 using System.Collections;
 using System.Collections.Generic;

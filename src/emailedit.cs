@@ -2,7 +2,6 @@
  * Validates the e-mail input fields and sends set or change requests through Clients. An empty
  * field shows an error panel instead of sending anything.
  */
-using System.Net.Sockets;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,7 +1,6 @@
 /*
  * Shows the frame rate each frame as 1 / deltaTime; for example, 0.02 s gives 50.
  */
-using System.Net.Sockets;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -82,7 +82,7 @@ public class loadPlayer : MonoBehaviour
         hairstyle = int.Parse(Player[6]);
         clothing = int.Parse(Player[7]);
         weapon = int.Parse(Player[8]);
-        online = int.Parse(Player[9]); ;
+        online = int.Parse(Player[9]);
         pos_x = float.Parse(Player[10]);
         pos_y = float.Parse(Player[11]);
         location = int.Parse(Player[12]);
@@ -90,7 +90,7 @@ public class loadPlayer : MonoBehaviour
         clan_name = Player[14];
         gold = int.Parse(Player[15]);
         real = int.Parse(Player[16]);
-        max_exp = int.Parse(Player[17]); ;
+        max_exp = int.Parse(Player[17]);
         cur_exp = int.Parse(Player[18]);
         zsp = int.Parse(Player[19]);
         max_hp = int.Parse(Player[20]);
@@ -102,9 +102,9 @@ public class loadPlayer : MonoBehaviour
         buff = int.Parse(Player[26]);
         lov = int.Parse(Player[27]);
         pdef = int.Parse(Player[28]);
-        mdef = int.Parse(Player[29]); ;
+        mdef = int.Parse(Player[29]);
         status_group = int.Parse(Player[30]);
-        new_stat = int.Parse(Player[31]); ;
+        new_stat = int.Parse(Player[31]);
     }
     // Update is called once per frame
     void Update()

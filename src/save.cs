@@ -41,14 +41,11 @@ public class save : MonoBehaviour
     {
         if (SavePass == true)
         {
-            if (SavePass == true)
-            {
-                ES2.Save<bool>(this.tg.isOn, "tg.isOn");
-                ES2.Save<string>(this.Login.text, "Login.dat");
-                ES2.Save<string>(this.Password.text, "Password.dat");
-            }
+            ES2.Save<bool>(this.tg.isOn, "tg.isOn");
+            ES2.Save<string>(this.Login.text, "Login.dat");
+            ES2.Save<string>(this.Password.text, "Password.dat");
         }
-        else if (SavePass == false && SavePass == false)
+        else if (SavePass == false)
         {
             ES2.Save<bool>(this.tg.isOn, "tg.isOn");
             ES2.Save<string>(this.pd = string.Empty, "Password.dat");
