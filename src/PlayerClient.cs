@@ -581,51 +581,51 @@ public class PlayerClient : MonoBehaviour
 
                 case "loadmail":
                 {
-                    GameObject _t2 = Instantiate(mailObj);
-                    _t2.transform.parent = mailPObj.transform;
-                    _t2.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
-                    _t2.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
+                    GameObject mailRow = Instantiate(mailObj);
+                    mailRow.transform.parent = mailPObj.transform;
+                    mailRow.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+                    mailRow.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
 
-                    _t2.GetComponent<mail>().username.GetComponent<Text>().text = m.GetString(0);
-                    _t2.GetComponent<mail>().data.GetComponent<Text>().text = m.GetString(1);
-                    _t2.GetComponent<mail>()._mail = m.GetBoolean(2);
-                    _t2.GetComponent<mail>().text = m.GetString(3);
-                    _t2.GetComponent<mail>().id = m.GetInt(4);
+                    mailRow.GetComponent<mail>().username.GetComponent<Text>().text = m.GetString(0);
+                    mailRow.GetComponent<mail>().data.GetComponent<Text>().text = m.GetString(1);
+                    mailRow.GetComponent<mail>()._mail = m.GetBoolean(2);
+                    mailRow.GetComponent<mail>().text = m.GetString(3);
+                    mailRow.GetComponent<mail>().id = m.GetInt(4);
 
-                    GameObject _t3 = Instantiate(menuMail);
-                    _t2.GetComponent<mail>().menu = _t3;
-                    _t3.transform.parent = panelMail.transform;
-                    _t3.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
-                    _t3.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
-                    _t3.name = "меню_почта";
+                    GameObject mailMenu = Instantiate(menuMail);
+                    mailRow.GetComponent<mail>().menu = mailMenu;
+                    mailMenu.transform.parent = panelMail.transform;
+                    mailMenu.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+                    mailMenu.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
+                    mailMenu.name = "меню_почта";
 
-                    GameObject _t4 = Instantiate(podmenuMail);
-                    _t4.transform.parent = _t3.transform;
-                    _t4.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
-                    _t4.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
-                    _t2.GetComponent<mail>().opend = _t4;
+                    GameObject mailSubmenu = Instantiate(podmenuMail);
+                    mailSubmenu.transform.parent = mailMenu.transform;
+                    mailSubmenu.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+                    mailSubmenu.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
+                    mailRow.GetComponent<mail>().opend = mailSubmenu;
 
-                    GameObject _t5 = Instantiate(open);
-                    _t5.transform.parent = _t4.transform;
-                    _t5.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
-                    _t5.GetComponent<RectTransform>().localPosition = new Vector3(0, -34.8f, 0);
-                    _t2.GetComponent<mail>()._open = _t5;
+                    GameObject openButton = Instantiate(open);
+                    openButton.transform.parent = mailSubmenu.transform;
+                    openButton.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+                    openButton.GetComponent<RectTransform>().localPosition = new Vector3(0, -34.8f, 0);
+                    mailRow.GetComponent<mail>()._open = openButton;
 
-                    GameObject _t6 = Instantiate(SMS);
-                    _t2.GetComponent<mail>()._sms = _t6;
-                    _t6.transform.parent = panelSMS.transform;
-                    _t6.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
-                    _t6.GetComponent<RectTransform>().offsetMin = new Vector2(0, 0);
-                    _t6.GetComponent<RectTransform>().offsetMax = new Vector2(0, 0);
-                    _t6.name = "sms_почта";
+                    GameObject smsPanel = Instantiate(SMS);
+                    mailRow.GetComponent<mail>()._sms = smsPanel;
+                    smsPanel.transform.parent = panelSMS.transform;
+                    smsPanel.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+                    smsPanel.GetComponent<RectTransform>().offsetMin = new Vector2(0, 0);
+                    smsPanel.GetComponent<RectTransform>().offsetMax = new Vector2(0, 0);
+                    smsPanel.name = "sms_почта";
 
-                    GameObject _t7 = Instantiate(vpanelSend);
-                    _t2.GetComponent<mail>().otvet = _t7;
-                    _t7.transform.parent = _t6.transform;
-                    _t7.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
-                    _t7.GetComponent<RectTransform>().offsetMin = new Vector2(0, 0);
-                    _t7.GetComponent<RectTransform>().offsetMax = new Vector2(0, 0);
-                    _t7.name = "sms_ответ";
+                    GameObject replyPanel = Instantiate(vpanelSend);
+                    mailRow.GetComponent<mail>().otvet = replyPanel;
+                    replyPanel.transform.parent = smsPanel.transform;
+                    replyPanel.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+                    replyPanel.GetComponent<RectTransform>().offsetMin = new Vector2(0, 0);
+                    replyPanel.GetComponent<RectTransform>().offsetMax = new Vector2(0, 0);
+                    replyPanel.name = "sms_ответ";
                     break;
                 }
 
@@ -874,53 +874,53 @@ public class PlayerClient : MonoBehaviour
 
                     _players.Add(_Info_);
                     _connect.Send("Spawn");
-                    GameObject _t = Instantiate(userObj);
-                    _t.transform.parent = userPObj.transform;
-                    _t.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
-                    _t.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
-                    _t.name = m.GetString(1);
-                    _t.GetComponent<msg>()._name = m.GetString(1);
-                    _t.GetComponent<msg>()._login = m.GetString(5);
-                    _t.GetComponent<msg>().username.text = m.GetString(1);
-                    GameObject _t1 = Instantiate(menuOnline);
-                    _t.GetComponent<msg>().menu = _t1;
-                    _t1.transform.parent = panelOnline.transform;
-                    _t1.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
-                    _t1.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
-                    _t1.name = "меню_онлайн";
+                    GameObject row = Instantiate(userObj);
+                    row.transform.parent = userPObj.transform;
+                    row.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+                    row.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
+                    row.name = m.GetString(1);
+                    row.GetComponent<msg>()._name = m.GetString(1);
+                    row.GetComponent<msg>()._login = m.GetString(5);
+                    row.GetComponent<msg>().username.text = m.GetString(1);
+                    GameObject rowMenu = Instantiate(menuOnline);
+                    row.GetComponent<msg>().menu = rowMenu;
+                    rowMenu.transform.parent = panelOnline.transform;
+                    rowMenu.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+                    rowMenu.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
+                    rowMenu.name = "меню_онлайн";
 
-                    GameObject _t2 = Instantiate(podmenuOnline);
-                    _t2.transform.parent = panelOnline.transform;
-                    _t2.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
-                    _t2.GetComponent<RectTransform>().offsetMin = new Vector2(-82.00003f, -130.5f);
-                    _t2.GetComponent<RectTransform>().offsetMax = new Vector2(-312f, 170.5f);
-                    _t.GetComponent<msg>().opend = _t2;
+                    GameObject submenu = Instantiate(podmenuOnline);
+                    submenu.transform.parent = panelOnline.transform;
+                    submenu.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+                    submenu.GetComponent<RectTransform>().offsetMin = new Vector2(-82.00003f, -130.5f);
+                    submenu.GetComponent<RectTransform>().offsetMax = new Vector2(-312f, 170.5f);
+                    row.GetComponent<msg>().opend = submenu;
 
-                    GameObject _t3 = Instantiate(podmenuOnline2);
-                    _t3.transform.parent = _t2.transform;
-                    _t3.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
-                    _t3.GetComponent<RectTransform>().offsetMin = new Vector2(-0.00001335144f, 29.99999f);
-                    _t3.GetComponent<RectTransform>().offsetMax = new Vector2(0.00001335144f, -34.81001f);
+                    GameObject submenu2 = Instantiate(podmenuOnline2);
+                    submenu2.transform.parent = submenu.transform;
+                    submenu2.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+                    submenu2.GetComponent<RectTransform>().offsetMin = new Vector2(-0.00001335144f, 29.99999f);
+                    submenu2.GetComponent<RectTransform>().offsetMax = new Vector2(0.00001335144f, -34.81001f);
 
-                    GameObject _t4 = Instantiate(vpanelSend);
-                    _t.GetComponent<msg>()._sms = _t4;
-                    _t4.transform.parent = panelSend.transform;
-                    _t4.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
-                    _t4.GetComponent<RectTransform>().offsetMin = new Vector2(0, 0);
-                    _t4.GetComponent<RectTransform>().offsetMax = new Vector2(0, 0);
-                    _t4.name = "sms_send";
+                    GameObject smsPanel = Instantiate(vpanelSend);
+                    row.GetComponent<msg>()._sms = smsPanel;
+                    smsPanel.transform.parent = panelSend.transform;
+                    smsPanel.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+                    smsPanel.GetComponent<RectTransform>().offsetMin = new Vector2(0, 0);
+                    smsPanel.GetComponent<RectTransform>().offsetMax = new Vector2(0, 0);
+                    smsPanel.name = "sms_send";
 
-                    GameObject _t6 = Instantiate(send);
-                    _t6.transform.parent = _t3.transform;
-                    _t6.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
-                    _t6.GetComponent<RectTransform>().localPosition = new Vector3(0, 45f, 0);
-                    _t.GetComponent<msg>()._send = _t6;
+                    GameObject sendButton = Instantiate(send);
+                    sendButton.transform.parent = submenu2.transform;
+                    sendButton.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+                    sendButton.GetComponent<RectTransform>().localPosition = new Vector3(0, 45f, 0);
+                    row.GetComponent<msg>()._send = sendButton;
 
-                    GameObject _t7 = Instantiate(pati);
-                    _t7.transform.parent = _t3.transform;
-                    _t7.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
-                    _t7.GetComponent<RectTransform>().localPosition = new Vector3(0, 45f, 0);
-                    _t.GetComponent<msg>()._pati = _t7;
+                    GameObject partyButton = Instantiate(pati);
+                    partyButton.transform.parent = submenu2.transform;
+                    partyButton.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+                    partyButton.GetComponent<RectTransform>().localPosition = new Vector3(0, 45f, 0);
+                    row.GetComponent<msg>()._pati = partyButton;
                     break;
                 }
 
@@ -939,53 +939,53 @@ public class PlayerClient : MonoBehaviour
                     _players.Add(_oldInfo);
                     _oldInfo = null;
 
-                    GameObject _t10 = Instantiate(userObj);
-                    _t10.transform.parent = userPObj.transform;
-                    _t10.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
-                    _t10.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
-                    _t10.name = m.GetString(1);
+                    GameObject oldRow = Instantiate(userObj);
+                    oldRow.transform.parent = userPObj.transform;
+                    oldRow.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+                    oldRow.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
+                    oldRow.name = m.GetString(1);
 
-                    _t10.GetComponent<msg>()._name = m.GetString(1);
-                    _t10.GetComponent<msg>()._login = m.GetString(5);
-                    _t10.GetComponent<msg>().username.text = m.GetString(1);
-                    GameObject _t12 = Instantiate(menuOnline);
-                    _t10.GetComponent<msg>().menu = _t12;
-                    _t12.transform.parent = panelOnline.transform;
-                    _t12.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
-                    _t12.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
-                    _t12.name = "меню_онлайн";
+                    oldRow.GetComponent<msg>()._name = m.GetString(1);
+                    oldRow.GetComponent<msg>()._login = m.GetString(5);
+                    oldRow.GetComponent<msg>().username.text = m.GetString(1);
+                    GameObject oldRowMenu = Instantiate(menuOnline);
+                    oldRow.GetComponent<msg>().menu = oldRowMenu;
+                    oldRowMenu.transform.parent = panelOnline.transform;
+                    oldRowMenu.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+                    oldRowMenu.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
+                    oldRowMenu.name = "меню_онлайн";
 
-                    GameObject _t11 = Instantiate(podmenuOnline);
-                    _t11.transform.parent = _t12.transform;
-                    _t11.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
-                    _t11.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
-                    _t10.GetComponent<msg>().opend = _t11;
+                    GameObject oldSubmenu = Instantiate(podmenuOnline);
+                    oldSubmenu.transform.parent = oldRowMenu.transform;
+                    oldSubmenu.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+                    oldSubmenu.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
+                    oldRow.GetComponent<msg>().opend = oldSubmenu;
 
-                    GameObject _t13 = Instantiate(podmenuOnline2);
-                    _t13.transform.parent = _t11.transform;
-                    _t13.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
-                    _t13.GetComponent<RectTransform>().offsetMin = new Vector2(-0.00001335144f, 29.99999f);
-                    _t13.GetComponent<RectTransform>().offsetMax = new Vector2(0.00001335144f, -34.81001f);
+                    GameObject oldSubmenu2 = Instantiate(podmenuOnline2);
+                    oldSubmenu2.transform.parent = oldSubmenu.transform;
+                    oldSubmenu2.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+                    oldSubmenu2.GetComponent<RectTransform>().offsetMin = new Vector2(-0.00001335144f, 29.99999f);
+                    oldSubmenu2.GetComponent<RectTransform>().offsetMax = new Vector2(0.00001335144f, -34.81001f);
 
-                    GameObject _t14 = Instantiate(vpanelSend);
-                    _t10.GetComponent<msg>()._sms = _t14;
-                    _t14.transform.parent = panelSend.transform;
-                    _t14.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
-                    _t14.GetComponent<RectTransform>().offsetMin = new Vector2(0, 0);
-                    _t14.GetComponent<RectTransform>().offsetMax = new Vector2(0, 0);
-                    _t14.name = "sms_send";
+                    GameObject oldSmsPanel = Instantiate(vpanelSend);
+                    oldRow.GetComponent<msg>()._sms = oldSmsPanel;
+                    oldSmsPanel.transform.parent = panelSend.transform;
+                    oldSmsPanel.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+                    oldSmsPanel.GetComponent<RectTransform>().offsetMin = new Vector2(0, 0);
+                    oldSmsPanel.GetComponent<RectTransform>().offsetMax = new Vector2(0, 0);
+                    oldSmsPanel.name = "sms_send";
 
-                    GameObject _t16 = Instantiate(send);
-                    _t16.transform.parent = _t11.transform;
-                    _t16.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
-                    _t16.GetComponent<RectTransform>().localPosition = new Vector3(0, 45f, 0);
-                    _t10.GetComponent<msg>()._send = _t16;
+                    GameObject oldSendButton = Instantiate(send);
+                    oldSendButton.transform.parent = oldSubmenu.transform;
+                    oldSendButton.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+                    oldSendButton.GetComponent<RectTransform>().localPosition = new Vector3(0, 45f, 0);
+                    oldRow.GetComponent<msg>()._send = oldSendButton;
 
-                    GameObject _t17 = Instantiate(pati);
-                    _t17.transform.parent = _t13.transform;
-                    _t17.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
-                    _t17.GetComponent<RectTransform>().localPosition = new Vector3(0, 45f, 0);
-                    _t10.GetComponent<msg>()._pati = _t17;
+                    GameObject oldPartyButton = Instantiate(pati);
+                    oldPartyButton.transform.parent = oldSubmenu2.transform;
+                    oldPartyButton.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+                    oldPartyButton.GetComponent<RectTransform>().localPosition = new Vector3(0, 45f, 0);
+                    oldRow.GetComponent<msg>()._pati = oldPartyButton;
                     break;
 
                 case "Login1":
@@ -1004,38 +1004,38 @@ public class PlayerClient : MonoBehaviour
                     break;
 
                 case "Chat":
-                    GameObject _t20 = Instantiate(chat_sms[0]);
-                    _t20.transform.parent = chat_panel[0].transform;
-                    _t20.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
-                    _t20.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
-                    _t20.GetComponent<chats>().nik.GetComponent<Text>().text = m.GetString(0);
-                    _t20.GetComponent<chats>().komy_nik = m.GetString(0);
-                    _t20.GetComponent<chats>().lvl.GetComponent<Text>().text = m.GetInt(4).ToString();
-                    _t20.GetComponent<chats>().text.GetComponent<TextMeshProUGUI>().text = m.GetString(1);
+                    GameObject line = Instantiate(chat_sms[0]);
+                    line.transform.parent = chat_panel[0].transform;
+                    line.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+                    line.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
+                    line.GetComponent<chats>().nik.GetComponent<Text>().text = m.GetString(0);
+                    line.GetComponent<chats>().komy_nik = m.GetString(0);
+                    line.GetComponent<chats>().lvl.GetComponent<Text>().text = m.GetInt(4).ToString();
+                    line.GetComponent<chats>().text.GetComponent<TextMeshProUGUI>().text = m.GetString(1);
                     if (m.GetInt(2) == 0)
                     {
-                        _t20.GetComponent<chats>().head.GetComponent<Image>().sprite = _pimage[m.GetInt(3)];
+                        line.GetComponent<chats>().head.GetComponent<Image>().sprite = _pimage[m.GetInt(3)];
                     }
                     else if (m.GetInt(2) == 1)
                     {
                         if (m.GetInt(3) == 1)
                         {
-                            _t20.GetComponent<chats>().head.GetComponent<Image>().sprite = _pimage[3];
+                            line.GetComponent<chats>().head.GetComponent<Image>().sprite = _pimage[3];
                         }
                         if (m.GetInt(3) == 2)
                         {
-                            _t20.GetComponent<chats>().head.GetComponent<Image>().sprite = _pimage[4];
+                            line.GetComponent<chats>().head.GetComponent<Image>().sprite = _pimage[4];
                         }
                         if (m.GetInt(3) == 3)
                         {
-                            _t20.GetComponent<chats>().head.GetComponent<Image>().sprite = _pimage[5];
+                            line.GetComponent<chats>().head.GetComponent<Image>().sprite = _pimage[5];
                         }
                     }
-                    GameObject _t21 = Instantiate(chat_sms[1]);
-                    _t21.transform.parent = chat_panel[1].transform;
-                    _t21.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
-                    _t21.GetComponent<RectTransform>().transform.localPosition = new Vector3(0, 0, 0);
-                    _t21.SetActive(false);
+                    GameObject panelLine = Instantiate(chat_sms[1]);
+                    panelLine.transform.parent = chat_panel[1].transform;
+                    panelLine.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+                    panelLine.GetComponent<RectTransform>().transform.localPosition = new Vector3(0, 0, 0);
+                    panelLine.SetActive(false);
 
                     ChatString = m.GetString(0) + ": " + m.GetString(1) + ".\n";
                     minichat.text += ChatString;
@@ -1044,38 +1044,38 @@ public class PlayerClient : MonoBehaviour
                 case "ChatLs":
                     if (_Info_.UserNikName == m.GetString(5))
                     {
-                        GameObject _t40 = Instantiate(chat_sms[0]);
-                        _t40.transform.parent = chat_panel[2].transform;
-                        _t40.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
-                        _t40.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
-                        _t40.GetComponent<chats>().nik.GetComponent<Text>().text = m.GetString(0);
-                        _t40.GetComponent<chats>().komy_nik = m.GetString(0);
-                        _t40.GetComponent<chats>().lvl.GetComponent<Text>().text = m.GetInt(4).ToString();
-                        _t40.GetComponent<chats>().text.GetComponent<TextMeshProUGUI>().text = m.GetString(1);
+                        GameObject lsLine = Instantiate(chat_sms[0]);
+                        lsLine.transform.parent = chat_panel[2].transform;
+                        lsLine.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+                        lsLine.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
+                        lsLine.GetComponent<chats>().nik.GetComponent<Text>().text = m.GetString(0);
+                        lsLine.GetComponent<chats>().komy_nik = m.GetString(0);
+                        lsLine.GetComponent<chats>().lvl.GetComponent<Text>().text = m.GetInt(4).ToString();
+                        lsLine.GetComponent<chats>().text.GetComponent<TextMeshProUGUI>().text = m.GetString(1);
                         if (m.GetInt(2) == 0)
                         {
-                            _t40.GetComponent<chats>().head.GetComponent<Image>().sprite = _pimage[m.GetInt(3)];
+                            lsLine.GetComponent<chats>().head.GetComponent<Image>().sprite = _pimage[m.GetInt(3)];
                         }
                         else if (m.GetInt(2) == 1)
                         {
                             if (m.GetInt(3) == 1)
                             {
-                                _t40.GetComponent<chats>().head.GetComponent<Image>().sprite = _pimage[3];
+                                lsLine.GetComponent<chats>().head.GetComponent<Image>().sprite = _pimage[3];
                             }
                             if (m.GetInt(3) == 2)
                             {
-                                _t40.GetComponent<chats>().head.GetComponent<Image>().sprite = _pimage[4];
+                                lsLine.GetComponent<chats>().head.GetComponent<Image>().sprite = _pimage[4];
                             }
                             if (m.GetInt(3) == 3)
                             {
-                                _t40.GetComponent<chats>().head.GetComponent<Image>().sprite = _pimage[5];
+                                lsLine.GetComponent<chats>().head.GetComponent<Image>().sprite = _pimage[5];
                             }
                         }
-                        GameObject _t41 = Instantiate(chat_sms[1]);
-                        _t41.transform.parent = chat_panel[3].transform;
-                        _t41.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
-                        _t41.GetComponent<RectTransform>().transform.localPosition = new Vector3(0, 0, 0);
-                        _t41.SetActive(false);
+                        GameObject lsPanelLine = Instantiate(chat_sms[1]);
+                        lsPanelLine.transform.parent = chat_panel[3].transform;
+                        lsPanelLine.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+                        lsPanelLine.GetComponent<RectTransform>().transform.localPosition = new Vector3(0, 0, 0);
+                        lsPanelLine.SetActive(false);
                     }
                     break;
 

@@ -13,7 +13,7 @@ public class SaveProfil : MonoBehaviour
     public int _size, _play, _id;
     public string[] _loginload;
     public string[] _lodipass;
-    private int re, yes;
+    private int copied, found;
 
     void Start()
     {
@@ -72,8 +72,8 @@ public class SaveProfil : MonoBehaviour
     }
     public void saves()
     {
-        re = 0;
-        yes = 0;
+        copied = 0;
+        found = 0;
         sv.login = new string[_size+1];
         sv.password = new string[_size+1];
         sv.savepass = _savepass.isOn;
@@ -82,13 +82,13 @@ public class SaveProfil : MonoBehaviour
         {
             sv.login[i] = _loginload[i];
             sv.password[i] = _lodipass[i];
-            re++;
+            copied++;
             if (_loginload[i] == _login.text)
             {
-                yes = 1;
+                found = 1;
             }
         }
-        if (re == _size-1 || yes == 0)
+        if (copied == _size-1 || found == 0)
         {
             sv.login[_size] = _login.text;
             sv.play = _size+1;
