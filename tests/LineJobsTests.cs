@@ -1,4 +1,4 @@
-// Jobs 1-15: the game through Clients.cs and the stand-in line server, as a player uses them.
+// The game through Clients.cs and the stand-in line server, as a player uses it.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;

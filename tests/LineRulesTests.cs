@@ -1,5 +1,5 @@
-// The rules that jobs 1-15 rest on: Clients' reply branches, Inventory and Shop parsing, the stat
-// point rules of Stats and PetPanel, and player_online's list.
+// The rules that the game over the line server rests on: Clients' reply branches, Inventory and
+// Shop parsing, the stat point rules of Stats and PetPanel, and player_online's list.
 using System.Linq;
 using UnityEngine;
 using Xunit;

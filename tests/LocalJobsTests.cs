@@ -1,4 +1,4 @@
-// Jobs 31-40: the game's own screens, with no server; what they save is read back by a second start.
+// The game's own screens, with no server; what they save is read back by a second start.
 using System.IO;
 using Tiled2Unity;
 using UnityEngine;

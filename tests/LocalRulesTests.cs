@@ -1,5 +1,5 @@
-// The rules that jobs 31-40 rest on: system_pvp's retaliation and its win and loss checks, and
-// what ferma refuses.
+// The rules that the game's own screens rest on: system_pvp's retaliation and its win and loss
+// checks, and what ferma refuses.
 using UnityEngine;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// Jobs 16-30: the game through PlayerClient and the stand-in PlayerIO room.
+// The game through PlayerClient and the stand-in PlayerIO room.
 using System;
 using System.IO;
 using System.Linq;

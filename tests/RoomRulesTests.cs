@@ -1,5 +1,5 @@
-// The rules that jobs 16-30 rest on: PlayerClient's message cases, smot's equip branches,
-// newtest's turn and msg's menus.
+// The rules that the game through PlayerClient rests on: PlayerClient's message cases, smot's
+// equip branches, newtest's turn and msg's menus.
 using UnityEngine;
 using Xunit;
 
