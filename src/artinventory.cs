@@ -1,11 +1,11 @@
- /*
-  * One inventory slot: it shows an item icon and texts and, on click, offers an equip button.
-  * Choosing equip sends the slot to the server and then requests an inventory refresh and a player
-  * refresh.
-  */
- using UnityEngine;
- using UnityEngine.UI;
- using System.Collections;
+/*
+ * One inventory slot: it shows an item icon and texts and, on click, offers an equip button.
+ * Choosing equip sends the slot to the server and then requests an inventory refresh and a player
+ * refresh.
+ */
+using UnityEngine;
+using UnityEngine.UI;
+using System.Collections;
 
 
 public class artinventory : MonoBehaviour

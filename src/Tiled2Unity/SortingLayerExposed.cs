@@ -1,6 +1,3 @@
-/*
- * A MonoBehaviour with no fields or methods.
- */
 using UnityEngine;
 
 namespace Tiled2Unity
