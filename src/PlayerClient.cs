@@ -198,7 +198,7 @@ public class PlayerClient : MonoBehaviour
         if (TimerDown < 0) { TimerDown = 0; }
         if (TimerDown == 0 && itime == true)
         {
-            UnityEngine.Debug.Log("login");
+            Debug.Log("login");
         }
         actualTime = DateTime.Now.ToString("hh:mm:ss");
         date = DateTime.Now.ToString("MM/dd/yyyy");
@@ -750,10 +750,10 @@ public class PlayerClient : MonoBehaviour
                 case "Text":
                     _Text.text += m.GetString(1) + "\n\n" + m.GetString(0);
                     _url = m.GetString(2);
-                    UnityEngine.Debug.Log(m.GetString(0));
+                    Debug.Log(m.GetString(0));
                     if (_ver < _vers)
                     {
-                        UnityEngine.Debug.Log("Окно обновления");
+                        Debug.Log("Окно обновления");
                         _objectPanel[11].SetActive(true);
                     }
                     break;
@@ -784,13 +784,13 @@ public class PlayerClient : MonoBehaviour
                 case "Load_Group":
                     if (m.GetBoolean(0) == false)
                     {
-                        UnityEngine.Debug.Log("1 ");
+                        Debug.Log("1 ");
                         _objectPanel[10].SetActive(false);
                         _GroupObj[0].SetActive(true);
                     }
                     else if (m.GetBoolean(0) == true)
                     {
-                        UnityEngine.Debug.Log("2 ");
+                        Debug.Log("2 ");
                         _objectPanel[10].SetActive(false);
                         _GroupObj[1].SetActive(true);
 
@@ -925,8 +925,8 @@ public class PlayerClient : MonoBehaviour
                 }
 
                 case "OldLogin":
-                    UnityEngine.Debug.Log("2");
-                    UnityEngine.Debug.Log("Old Login IS: " + m.GetString(1));
+                    Debug.Log("2");
+                    Debug.Log("Old Login IS: " + m.GetString(1));
                     UserInfo _oldInfo = new UserInfo();
                     _oldInfo.UserID = m.GetInt(0);
                     _oldInfo.UserNikName = m.GetString(1);
@@ -1084,9 +1084,9 @@ public class PlayerClient : MonoBehaviour
                     Debug.Log("Spawn: ID-" + m.GetInt(0) + " Position: " + position);
                     if (_Info_.UserID == m.GetInt(0))
                     {
-                        UnityEngine.Debug.Log("Spawn: ID-");
+                        Debug.Log("Spawn: ID-");
                         _Info_.UserPosition = position;
-                        UnityEngine.Debug.Log("Spawn: Men-");
+                        Debug.Log("Spawn: Men-");
                         GameObject o1 = Instantiate(_playersObj[0], _Info_.UserPosition, Quaternion.identity);
                         o1.GetComponent<PlayerController>().IsMain = true;
                         o1.name = "Player_" + (_Info_.UserNikName);
@@ -1148,7 +1148,7 @@ public class PlayerClient : MonoBehaviour
                                     o.GetComponent<PlayerController>().NIK.color = new Color(255f, 0f, 255f);
                                 }
                                 o = null;
-                                UnityEngine.Debug.Log("1");
+                                Debug.Log("1");
                             }
                         }
                     }
@@ -1167,7 +1167,7 @@ public class PlayerClient : MonoBehaviour
                     else
                     {
                         Test = P;
-                        UnityEngine.Debug.Log("Move Msg");
+                        Debug.Log("Move Msg");
                     }
 
                     break;
@@ -1176,7 +1176,7 @@ public class PlayerClient : MonoBehaviour
                     textmes.text = ("Ошибка подключения");
                     mes.SetActive(true);
                     SceneManager.LoadScene(0);
-                    UnityEngine.Debug.Log("Move Msg");
+                    Debug.Log("Move Msg");
                     break;
 
                 case "Disconnect":
@@ -1187,7 +1187,7 @@ public class PlayerClient : MonoBehaviour
                             _players.Remove(player);
                         }
                     }
-                    UnityEngine.Debug.Log("dis: " + m.GetString(0));
+                    Debug.Log("dis: " + m.GetString(0));
                     Destroy(GameObject.Find("Player_" + m.GetString(0)));
                     Destroy(GameObject.Find(m.GetString(0)));
                     break;
@@ -1294,7 +1294,7 @@ public class PlayerClient : MonoBehaviour
 
     public void onlinee()
     {
-        UnityEngine.Debug.Log("ffff");
+        Debug.Log("ffff");
         _connect.Send("IsOnline", false);
     }
 
@@ -1303,7 +1303,7 @@ public class PlayerClient : MonoBehaviour
         respawns = GameObject.FindGameObjectsWithTag("maild");
         respawns1 = GameObject.FindGameObjectsWithTag("maild1");
 
-        UnityEngine.Debug.Log(respawns.Length);
+        Debug.Log(respawns.Length);
         for (int i = 0; i < respawns.Length; i++)
         {
             Destroy(respawns[i]);
@@ -1377,10 +1377,10 @@ public class PlayerClient : MonoBehaviour
     {
         GameObject u1 = GameObject.Find("PlayerPers");
         if (slo = u1)
-            UnityEngine.Debug.Log("Персонаж удален");
+            Debug.Log("Персонаж удален");
         else if (slo == u1)
         {
-            UnityEngine.Debug.Log("Перс Готов");
+            Debug.Log("Перс Готов");
         }
         _objectPanel[0].SetActive(false);
         _objectPanel[1].SetActive(false);
@@ -1404,10 +1404,10 @@ public class PlayerClient : MonoBehaviour
     {
         GameObject u0 = GameObject.Find("PlayerPers");
         if (slo != u0)
-            UnityEngine.Debug.Log("Персонаж уже существует");
+            Debug.Log("Персонаж уже существует");
         else if (slo == u0)
         {
-            UnityEngine.Debug.Log("Перс добавлен");
+            Debug.Log("Перс добавлен");
         }
         _objectPanel[0].SetActive(false);
         _objectPanel[1].SetActive(false);
@@ -1855,7 +1855,7 @@ public class PlayerClient : MonoBehaviour
     {
         if (p1e == false)
         {
-            UnityEngine.Debug.Log("1");
+            Debug.Log("1");
             _objectUi[1].SetActive(true);
             p1e = true;
         }
@@ -1863,7 +1863,7 @@ public class PlayerClient : MonoBehaviour
         {
             _objectUi[1].SetActive(false);
             p1e = false;
-            UnityEngine.Debug.Log("2");
+            Debug.Log("2");
         }
     }
 
@@ -1881,7 +1881,7 @@ public class PlayerClient : MonoBehaviour
     {
         if (p2e == false)
         {
-            UnityEngine.Debug.Log("1");
+            Debug.Log("1");
             _objectUi[3].SetActive(true);
             p2e = true;
         }
@@ -1889,7 +1889,7 @@ public class PlayerClient : MonoBehaviour
         {
             _objectUi[3].SetActive(false);
             p2e = false;
-            UnityEngine.Debug.Log("2");
+            Debug.Log("2");
         }
     }
 
