@@ -108,6 +108,7 @@ public class Peer : IDisposable
         {
             try { for (string l = reader.ReadLine(); l != null; l = reader.ReadLine()) Lines.Add(l); }
             catch (IOException) { }
+            catch (ObjectDisposedException) { }
         }) { IsBackground = true }.Start();
         Send("Registration|" + login + "|pw");
         Send("Create_player|" + nik + "|1|1|2|1");
@@ -144,6 +145,7 @@ public class RoomPeer : IDisposable
         {
             try { for (string l = reader.ReadLine(); l != null; l = reader.ReadLine()) Messages.Add(PlayerIOClient.Message.Decode(l)); }
             catch (IOException) { }
+            catch (ObjectDisposedException) { }
         }) { IsBackground = true }.Start();
         Send("join", "game", userId);
         Next("Login");
